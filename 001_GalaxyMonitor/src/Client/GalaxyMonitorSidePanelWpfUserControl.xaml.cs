@@ -1,0 +1,105 @@
+using TORDABEX.Galaxy.Common;
+using System.Windows;
+using VideoOS.Platform;
+using VideoOS.Platform.Client;
+using VideoOS.Platform.Messaging;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using static TORDABEX.Galaxy.Common.LoggerDefinitions;
+
+namespace GalaxyMonitor.Client
+{
+    /// <summary>
+    /// Interaction logic for GalaxyMonitorSidePanelWpfUserControl.xaml
+    /// </summary>
+
+    public partial class GalaxyMonitorSidePanelWpfUserControl : SidePanelWpfUserControl
+    {
+        private VideoOS.Platform.Messaging.MessageCommunication _messageCommunication = null;
+        /// <summary>
+        /// Static so the receiver is registered once per process, however many panel instances are
+        /// created.
+        /// </summary>
+        static private object _receiverAccessDeniedMessage;
+
+         public GalaxyMonitorSidePanelWpfUserControl()
+        {
+            InitializeComponent();
+        }
+
+        public override void Init()
+        {
+            if (_receiverAccessDeniedMessage == null)
+            {
+                var msgInit = "GalaxyMonitorSidePanelWpfUserControl - Init started";
+                Logger.LogInfo(LogSources.ClientPlugin, msgInit);
+
+                // Message tracing is switched on only while the receiver is being registered and
+                // switched off afterwards.
+                EnvironmentManager.Instance.TraceMessageCommunication = true;
+
+                // Communication must be started for the master site before Get can return an
+                // instance for it.
+                MessageCommunicationManager.Start(EnvironmentManager.Instance.MasterSite.ServerId);
+
+                _messageCommunication = MessageCommunicationManager.Get(EnvironmentManager.Instance.MasterSite.ServerId);
+                    
+                // Without a communication instance the receiver falls back to the local
+                // environment filter for the same id.
+                if (_messageCommunication == null)
+                {
+                    _receiverAccessDeniedMessage = EnvironmentManager.Instance.RegisterReceiver(
+                        AccessDenied_MessageReceiver,
+                        new MessageIdFilter("AccessDeniedMessageId")
+                        );
+                }
+                else
+                {
+                    _receiverAccessDeniedMessage = _messageCommunication.RegisterCommunicationFilter(
+                        AccessDenied_MessageReceiver,
+                        new CommunicationIdFilter("AccessDeniedMessageId")
+                    );
+                }
+
+                EnvironmentManager.Instance.TraceMessageCommunication = false;
+
+                var msgFinal = "GalaxyMonitorSidePanelWpfUserControl - Init finished";
+                Logger.LogInfo(LogSources.ClientPlugin, msgFinal);
+            }
+        }
+
+        public override void Close()
+        {
+        }
+
+        private object AccessDenied_MessageReceiver(Message message, FQID destination, FQID sender)
+        {
+            // Message data is expected to be a JSON object with Id, Command and Message fields;
+            // only Message is shown.
+            dynamic notification = JObject.Parse(message.Data.ToString());
+
+            string id = notification.Id;
+            string command = notification.Command;
+            string messageText = notification.Message;
+
+            ShowMessage(messageText);
+
+            return null;
+        }
+
+        private void ShowMessage(string messageText)
+        {
+            SmartClientMessageData data = new SmartClientMessageData();
+            // A fresh object as MessageId keeps each notice separate in the client.
+            data.MessageId = new object();
+            data.Message = messageText;
+            data.MessageType = SmartClientMessageDataType.Error;
+            data.Priority = SmartClientMessageDataPriority.Low;
+            data.IsClosable = true;
+
+            // Sent to the client as a closable low-priority error notice.
+            var message = new Message(MessageId.SmartClient.SmartClientMessageCommand, data);
+            EnvironmentManager.Instance.SendMessage(message);
+        }
+    }
+}

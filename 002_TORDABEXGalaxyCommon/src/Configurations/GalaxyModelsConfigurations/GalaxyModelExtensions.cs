@@ -1,0 +1,209 @@
+using System;
+using TORDABEX.Galaxy.Common.Definitions;
+
+namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
+{
+    public static class GalaxyModelExtensions
+    {
+
+        /// <summary>
+        /// Dimension ids take the form T BB Z: digit 0 is the expander type, digits 1-2 the bus
+        /// address and digit 3 the zone. Returns -1 for ids that are not numeric and throws for
+        /// families that are not handled.
+        /// </summary>
+        public static int ConvertZoneIdToNumber(this IGalaxyModel model, string zoneId, bool switchRIO)
+        {
+            model.GetZones();
+
+            if (IsDimensionFamily(model))
+            {
+                int zoneNumber;
+                if (TryGetDimensionZoneNumberFrom(zoneId, out zoneNumber, switchRIO))
+                {
+                    return zoneNumber;
+                }
+                else return -1;
+            }
+            else if (IsFlexFamily(model))
+            {
+                int zoneNumber;
+                if (TryGetFlexZoneNumberFrom(zoneId, out zoneNumber))
+                {
+                    return zoneNumber;
+                }
+                else return -1;
+            }
+            else
+                throw new NotImplementedException($"Not implemented ConvertZoneIdToNumber for Model={model.ModelCode}");
+        }
+
+        /// <summary>
+        /// switchRIO decides whether bus address 1 of type 1 counts as a local expander or uses the
+        /// bus formula. Ids shorter than 4 digits throw from Substring.
+        /// </summary>
+        static bool TryGetDimensionZoneNumberFrom(string zoneId, out int zoneNumber, bool switchRIO)
+        {
+            bool isValid = false;
+            zoneNumber = 0;
+
+            if (int.TryParse(zoneId, out int intId))
+            {
+                int typeOfExpander = int.Parse(zoneId.Substring(0, 1));
+                int busExpander = int.Parse(zoneId.Substring(1, 2));
+                int zoneExpander = int.Parse(zoneId.Substring(3, 1));
+
+                if (typeOfExpander == 0) //Local inputs
+                { 
+                    // Local inputs: id "0023" gives 2*8+3 = 19.
+                    zoneNumber = (busExpander * 8) + zoneExpander;  
+                    return true;
+                }
+                else if (typeOfExpander == 1 && busExpander == 0) // Exp0 => Local expansor
+                {
+                    zoneNumber = zoneExpander;
+                }
+                else if (typeOfExpander == 1 && busExpander == 1 && switchRIO == false) // Exp1 => Local expansor
+                {
+                    zoneNumber = (busExpander * 8) + zoneExpander; //Relative numbering (post message 1)
+                }
+                else
+                {
+                    // Each type after the first skips 16 expanders plus 2 extra ones. For example,
+                    // "2053" gives ((1*16)+2)*8 + 5*8 + 3 = 187.
+                    zoneNumber = (((typeOfExpander-1)*GalaxyConstants.EXPANDER_IN_BUS)+2)*8 + busExpander * 8 + zoneExpander;
+                }
+                return true;
+            }
+            return isValid;
+        }
+
+        /// <summary>
+        /// Flex ids ignore digit 0 and use only the bus address (digits 1-2) and zone digit (digit
+        /// 3).
+        /// </summary>
+        static bool TryGetFlexZoneNumberFrom(string zoneId, out int zoneNumber)
+        {
+            bool isValid = false;
+            zoneNumber = 0;
+
+            if (int.TryParse(zoneId, out int intId))
+            {
+                int busExpander = int.Parse(zoneId.Substring(1, 2));
+                int zoneExpander = int.Parse(zoneId.Substring(3, 1));
+
+                if (busExpander <= 1)
+                {
+                    zoneNumber = busExpander * 8 + zoneExpander;  //local and Exp0 -> 8 inputs by expander
+                }
+                else
+                {
+                    // Bus addresses 2 and up are shifted by 16. For example, "0034" gives 16 + 3*8
+                    // + 4 = 44.
+                    zoneNumber = GalaxyConstants.ZONES_PER_EXPANDER * 2 + busExpander * 8 + zoneExpander; //other expanders -> 8 inputs by expander
+                }
+                return true;
+            }
+            return isValid;
+        }
+
+
+        public static int ConvertOutputIdToNumber(this IGalaxyModel model, string outputId, bool switchRIO)
+        {
+            if (IsDimensionFamily(model))
+            {
+                if (TryGetDimensionOutputNumberFrom(outputId, out int outputNumber, switchRIO))
+                {
+                    return outputNumber;
+                }
+                else return -1;
+            }
+            else if (IsFlexFamily(model))
+            {
+                if (TryGetFlexOutputNumberFrom(outputId, out int flexOutputNumber))
+                {
+                    return flexOutputNumber;
+                }
+                else return -1;
+            }
+            else
+                throw new NotImplementedException($"Not implemented ConvertZoneIdToNumber for Model={model.ModelCode}");
+        }
+        /// <summary>
+        /// Uses the same T BB Z layout as zones, with 4 outputs per expander.
+        /// </summary>
+        static bool TryGetDimensionOutputNumberFrom(string outputId, out int outputNumber, bool switchRIO)
+        {
+            bool isValid = false;
+            outputNumber = 0;
+
+            if (int.TryParse(outputId, out int intId))
+            {
+                int typeOfExpander = int.Parse(outputId.Substring(0, 1));
+                int busExpander = int.Parse(outputId.Substring(1, 2));
+                int outputExpander = int.Parse(outputId.Substring(3, 1));
+
+                if (typeOfExpander == 0) //Local outputs
+                {
+                    outputNumber = (busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER) + outputExpander;
+                    return true;
+                }
+                else if (typeOfExpander == 1 && busExpander == 0) // Exp0 => Local expansor
+                {
+                    outputNumber = outputExpander;
+                }
+                else if (typeOfExpander == 1 && busExpander == 1 && switchRIO == false) // Exp1 => Local expansor
+                {
+                    outputNumber = (busExpander * 4) + outputExpander;
+                }
+                else
+                {
+                    // For example, "2051" gives ((16+2)*4) + 5*4 + 1 = 93.
+                    outputNumber = (((typeOfExpander - 1) * GalaxyConstants.EXPANDER_IN_BUS) + 2) * GalaxyConstants.OUTPUTS_PER_EXPANDER + busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER + outputExpander;
+                }
+                return true;
+            }
+            return isValid;
+        }
+
+        static bool TryGetFlexOutputNumberFrom(string outputId, out int outputNumber)
+        {
+            bool isValid = false;
+            outputNumber = 0;
+
+            if (int.TryParse(outputId, out int intId))
+            {
+                int busExpander = int.Parse(outputId.Substring(1, 2));
+                int outputExpander = int.Parse(outputId.Substring(3, 1));
+
+                if (busExpander <= 1)
+                {
+                    outputNumber = busExpander * 4 + outputExpander;  //local and Exp0 -> 4 outputs by expander
+                }
+                else
+                {
+                    // Bus addresses 2 and up are shifted by 8. For example, "0032" gives 8 + 12 +
+                    // 2 = 22.
+                    outputNumber = GalaxyConstants.OUTPUTS_PER_EXPANDER * 2 + busExpander * 4 + outputExpander; //other expanders -> 4 outputs by expander
+                }
+                return true;
+            }
+            return isValid;
+        }
+
+
+
+
+        /// <summary>
+        /// Families are identified by model code only; a new code has to be added here or in
+        /// IsFlexFamily, or conversions throw.
+        /// </summary>
+        public static bool IsDimensionFamily(this IGalaxyModel model) {
+            return model.ModelCode == GalaxyModelCodes.GD048 || model.ModelCode == GalaxyModelCodes.GD096 || model.ModelCode == GalaxyModelCodes.GD264 || model.ModelCode == GalaxyModelCodes.GD520;
+        }
+
+        public static bool IsFlexFamily(this IGalaxyModel model)
+        {
+            return model.ModelCode == GalaxyModelCodes.FX020 || model.ModelCode == GalaxyModelCodes.FX050 || model.ModelCode == GalaxyModelCodes.FX100;
+        }
+    }
+}
