@@ -132,6 +132,8 @@ namespace GalaxyMonitor
 
         private List<string> _messageIdStrings = new List<string>();
         private List<SidePanelPlugin> _sidePanelPlugins = new List<SidePanelPlugin>();
+        private List<SettingsPanelPlugin> _settingsPanelPlugins = new List<SettingsPanelPlugin>();
+        private List<ViewItemToolbarPlugin> _viewItemToolbarPlugins = new List<ViewItemToolbarPlugin>();
 
         private static Image _topTreeNodeImage;
         private static Image _treeNodeGalaxyImage;
@@ -234,8 +236,8 @@ namespace GalaxyMonitor
                 MapIconDictionary = GalaxyMonitorIconsDefinitions.GetZoneDictionary(),
                 ContextMenu = new Collection<MapAlarmContextMenu>()
                 {
-                    { new MapAlarmContextMenu(UIMessagesAndLabels.Command_Menu_Omit, SIACommands.ZoneCommands.DisableOmit.ToString(), null)},
-                    { new MapAlarmContextMenu(UIMessagesAndLabels.Command_Menu_Unomit, SIACommands.ZoneCommands.EnableUnomit.ToString(), null)},
+                    { new MapAlarmContextMenu(UIMessagesAndLabels.Command_Menu_Omit, SIACommands.ZoneCommands.Omit.ToString(), null)},
+                    { new MapAlarmContextMenu(UIMessagesAndLabels.Command_Menu_Unomit, SIACommands.ZoneCommands.Unomit.ToString(), null)},
                 }
             };
 
@@ -290,11 +292,11 @@ namespace GalaxyMonitor
             // children.
             _itemNodes = new List<ItemNode> { galaxyItemNode };
 
-            // The side panel is registered only in the Smart Client environment. Other
-            // environments get no side panel.
+            // The side panel, view item, settings panel and view-item toolbar are registered only
+            // in the Smart Client environment. Other environments get none of them.
             if (EnvironmentManager.Instance.EnvironmentType == EnvironmentType.SmartClient)
             {
-                _sidePanelPlugins.Add(new GalaxyMonitorSidePanelPlugin());
+                AddSmartClientPlugins();
             }
 
             #region Background plugins incialization
@@ -304,6 +306,18 @@ namespace GalaxyMonitor
 
             #endregion
 
+        }
+
+        /// <summary>
+        /// Kept out of Init, so that Init runs on a host without WPF, where these WPF-based
+        /// plug-in types can't be loaded.
+        /// </summary>
+        private void AddSmartClientPlugins()
+        {
+            _sidePanelPlugins.Add(new GalaxyMonitorSidePanelPlugin());
+            _viewItemPlugins.Add(new GalaxyMonitorViewItemPlugin());
+            _settingsPanelPlugins.Add(new GalaxyMonitorSettingsPanelPlugin());
+            _viewItemToolbarPlugins.Add(new GalaxyMonitorViewItemToolbarPlugin());
         }
 
         /// <summary>
@@ -390,6 +404,10 @@ namespace GalaxyMonitor
         #region SidePanel
 
         public override List<SidePanelPlugin> SidePanelPlugins { get { return _sidePanelPlugins; } }
+
+        public override List<SettingsPanelPlugin> SettingsPanelPlugins { get { return _settingsPanelPlugins; } }
+
+        public override List<ViewItemToolbarPlugin> ViewItemToolbarPlugins { get { return _viewItemToolbarPlugins; } }
 
         #endregion
 

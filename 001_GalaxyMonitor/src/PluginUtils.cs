@@ -4,7 +4,6 @@ using TORDABEX.SIA;
 using System;
 using VideoOS.Platform;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
 
 namespace GalaxyMonitor
 {
@@ -45,7 +44,7 @@ namespace GalaxyMonitor
             }
             catch (Exception exception)
             {
-                Logger.LogException(LoggerDefinitions.LogSources.GalaxyMonitorItemManager, new Exception($"GalaxyMonitorItemManager - Error to send message for Galaxy '{galaxyId}'", exception));
+                Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, new Exception($"GalaxyMonitorItemManager - Error to send message for Galaxy '{galaxyId}'", exception));
             }
         }
 

@@ -32,7 +32,7 @@ namespace GalaxyMonitor.Client
             if (_receiverAccessDeniedMessage == null)
             {
                 var msgInit = "GalaxyMonitorSidePanelWpfUserControl - Init started";
-                Logger.LogInfo(LogSources.ClientPlugin, msgInit);
+                Logger.LogInfo(LogSources.MilestonePlugin_Client, msgInit);
 
                 // Message tracing is switched on only while the receiver is being registered and
                 // switched off afterwards.
@@ -64,7 +64,7 @@ namespace GalaxyMonitor.Client
                 EnvironmentManager.Instance.TraceMessageCommunication = false;
 
                 var msgFinal = "GalaxyMonitorSidePanelWpfUserControl - Init finished";
-                Logger.LogInfo(LogSources.ClientPlugin, msgFinal);
+                Logger.LogInfo(LogSources.MilestonePlugin_Client, msgFinal);
             }
         }
 
@@ -74,13 +74,13 @@ namespace GalaxyMonitor.Client
 
         private object AccessDenied_MessageReceiver(Message message, FQID destination, FQID sender)
         {
-            // Message data is expected to be a JSON object with Id, Command and Message fields;
-            // only Message is shown.
+            // Message data is a JSON RequestResponseMessage with GalaxyId, Command and
+            // MessageText fields; only MessageText is shown.
             dynamic notification = JObject.Parse(message.Data.ToString());
 
-            string id = notification.Id;
+            string id = notification.GalaxyId;
             string command = notification.Command;
-            string messageText = notification.Message;
+            string messageText = notification.MessageText;
 
             ShowMessage(messageText);
 

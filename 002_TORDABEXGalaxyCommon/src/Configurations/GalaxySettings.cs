@@ -72,7 +72,7 @@ namespace TORDABEX.Galaxy.Common.Configurations
 
         public string ProtocolPIN { get; private set; }
 
-        public GalaxyModelCodes ModelCode { get; private set; }
+        public GalaxyModelsConfigurations.GalaxyModelCodes ModelCode { get; private set; }
 
         #endregion
 
@@ -200,7 +200,7 @@ namespace TORDABEX.Galaxy.Common.Configurations
 
             // Only DevMode_TimeOutToCheckRS232Handshake falls back to Default. The other custom
             // and dev-mode values stay at type defaults here.
-            settings.ModelCode = (GalaxyModelCodes)Enum.Parse(typeof(GalaxyModelCodes), dic[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()]);
+            settings.ModelCode = (GalaxyModelsConfigurations.GalaxyModelCodes)Enum.Parse(typeof(GalaxyModelsConfigurations.GalaxyModelCodes), dic[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()]);
 
             if (!dic.ContainsKey(GalaxyItemPropertiesKeys.DevMode_TimeOutToCheckRS232Handshake.ToString()))
             {

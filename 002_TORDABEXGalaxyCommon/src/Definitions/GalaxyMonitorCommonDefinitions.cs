@@ -1,5 +1,5 @@
 using TORDABEX.Galaxy.Common.Properties;
-using TORDABEX.SIA.SIACommands;
+using static TORDABEX.SIA.SIACommands;
 using System;
 using System.Collections.Generic;
 using VideoOS.Platform.Admin;
@@ -158,11 +158,10 @@ namespace TORDABEX.Galaxy.Common.Definitions
                     case GroupStates.Unset:
                         return Group_Unset;
 
-                    // A zone on delay is shown with the partial-set icon.
-                    case GroupStates.ZoneOnDelayActived:
+                    case GroupStates.PartialSet:
                         return Group_Partialset;
 
-                    case GroupStates.Undefined:
+                    case GroupStates.Unknown:
                         return Unknown;
 
                     default:
@@ -209,11 +208,11 @@ namespace TORDABEX.Galaxy.Common.Definitions
                             // type.
                             switch (stateOpenClose)
                             {
-                                // These open, shorted and stuck states map to the Closed_Ok icons.
-                                case ZoneStates_OpenClose.OpenResponding:
-                                case ZoneStates_OpenClose.OpenZoneShortedResponding:
-                                case ZoneStates_OpenClose.StuckResponding:
-                                case ZoneStates_OpenClose.OmitZoneShortedResponding:
+                                // The closed states map to the Closed_Ok icons.
+                                case ZoneStates_OpenClose.LowResistance:
+                                case ZoneStates_OpenClose.Closed:
+                                case ZoneStates_OpenClose.HighResistance:
+                                case ZoneStates_OpenClose.Low_High_Closed:
                                     {
                                         switch (zoneType)
                                         {
@@ -237,13 +236,14 @@ namespace TORDABEX.Galaxy.Common.Definitions
                                         }
                                     }
 
-                                // These states, including CloseResponding, map to the Alarm icons.
-                                case ZoneStates_OpenClose.CloseResponding:
-                                case ZoneStates_OpenClose.ZoneShortedResponding:
-                                case ZoneStates_OpenClose.Alarm:
-                                case ZoneStates_OpenClose.OpenNotStuckResponding:
-                                case ZoneStates_OpenClose.TamperResponding:
-                                case ZoneStates_OpenClose.FaultResponding:
+                                // The open, tamper, masked and fault states map to the Alarm icons.
+                                case ZoneStates_OpenClose.TamperSC:
+                                case ZoneStates_OpenClose.Open:
+                                case ZoneStates_OpenClose.TamperOC:
+                                case ZoneStates_OpenClose.Masked:
+                                case ZoneStates_OpenClose.TamperCV:
+                                case ZoneStates_OpenClose.Fault:
+                                case ZoneStates_OpenClose.TamperOC_TamperSC_Open_Masked_Fault:
                                     {
                                         switch (zoneType)
                                         {
@@ -267,7 +267,7 @@ namespace TORDABEX.Galaxy.Common.Definitions
                                         }
                                     }
 
-                                case ZoneStates_OpenClose.UnknownStatusMessage:
+                                case ZoneStates_OpenClose.Unknown:
                                     return Zone_UnknownStatus;
 
                                 default:
@@ -275,7 +275,7 @@ namespace TORDABEX.Galaxy.Common.Definitions
                             }
                         }
 
-                    case ZoneStates_OmitUnomit.UnknownStatusMessage:
+                    case ZoneStates_OmitUnomit.Unknown:
                         return Zone_UnknownStatus;
 
                     default:

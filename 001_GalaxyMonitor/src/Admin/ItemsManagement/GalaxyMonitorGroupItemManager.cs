@@ -5,12 +5,11 @@ using TORDABEX.Galaxy.Common;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
 using TORDABEX.Galaxy.Communication;
-using TORDABEX.SIA.SIACommands;
+using static TORDABEX.SIA.SIACommands;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;
-using VideoOS.Platform.Configuration;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
+using Message = VideoOS.Platform.Messaging.Message;
 
 namespace GalaxyMonitor.Admin.ItemsManagement
 {
@@ -201,10 +200,10 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             try
             {
                 var triggeredItem = GetItem(destination);
-                // The galaxy name comes from the parent item. The group id is read from ZoneId,
-                // because the saver stores the checked name under that key for every kind.
-                var galaxyName = triggeredItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.Name);
-                var id = triggeredItem.GetProperty(GalaxyItemPropertiesKeys.ZoneId);
+                // The galaxy id comes from the parent item. The group id is read from
+                // GroupZoneOutputId, the key the saver stores the checked id under for every kind.
+                var galaxyName = triggeredItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
+                var id = triggeredItem.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
                 // If Data is not a string this gives null. Enum.Parse then throws on null or an
                 // unknown name, and the inner catch logs it with the galaxy and group context.
                 var dataStr = message.Data as String;
@@ -212,7 +211,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 {
                     var command = (GroupCommands)Enum.Parse(typeof(GroupCommands), dataStr);
                     string errorMessage;
-                    if (ItemManagementUtils.ValidatePermissions(triggeredItem, sender.ObjectIdString, command, "GALAXY_GROUP_SET", "GALAXY_GROUP_UNSET", out errorMessage))
+                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(triggeredItem, false, sender.ObjectIdString, command, "GALAXY_GROUP_SET", "GALAXY_GROUP_UNSET", out errorMessage))
                     {
                         CommandState commandState;
                         GalaxiesManager.Instance.SendCommandToGroup(galaxyName, command, out  commandState, id);
@@ -221,14 +220,14 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     {
                         // On refusal the command is not sent. The galaxy receives an access-denied
                         // message and the error is logged at info level.
-                        ItemManagementUtils.SendMessage(_messageCommunication, galaxyName, "AccessDeniedMessageId", new { Galaxy = galaxyName, Command = dataStr, Error = errorMessage });
-                        Logger.LogInfo(LoggerDefinitions.LogSources.LogSourceGroupMonitor, errorMessage);
+                        PluginUtils.SendMessage(_messageCommunication, galaxyName, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, dataStr, errorMessage, Background.RequestResponseMessageType.AccessDenied);
+                        Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, errorMessage);
                     }
                 }
                 catch (Exception error)
                 {
                     Logger.LogException(
-                        LoggerDefinitions.LogSources.LogSourceGroupMonitor,
+                        LoggerDefinitions.LogSources.MilestonePlugin_Admin,
                         "Error requesting status for galaxy " + galaxyName + ",group " + id + ", command " + dataStr,
                         error);
                 }
@@ -237,7 +236,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             {
                 // Catches failures that happen before the galaxy name and id are known, such as a
                 // failed item or parent lookup.
-                Logger.LogException(LoggerDefinitions.LogSources.LogSourceGroupMonitor, error);
+                Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, error);
             }
             return null;
         }

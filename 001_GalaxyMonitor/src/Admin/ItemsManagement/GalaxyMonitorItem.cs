@@ -5,16 +5,16 @@ using TORDABEX.Galaxy.Common;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
 using TORDABEX.Galaxy.Communication;
-using TORDABEX.SIA.SIACommands;
-using TORDABEX.SIA.SIAEvents;
+using static TORDABEX.SIA.SIACommands;
+using static TORDABEX.SIA.SIAEvents;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;
 using VideoOS.Platform.Data;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
 
 namespace GalaxyMonitor.Admin.ItemsManagement
 {
@@ -29,6 +29,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         {
             foreach (string key in item.Properties.Keys)
                 this.Properties[key] = item.Properties[key];
+            this.Enabled = item.Enabled;
         }
 
         /// <summary>
@@ -262,7 +263,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         {
             // The placeholder name is saved straight away. The user renames it later through the
             // detail control.
-            CurrentItem = new Item(suggestedFQID, "Enter a name");
+            CurrentItem = new GalaxyMonitorItem(new Item(suggestedFQID, "Enter a name"));
             if (_userControl != null)
                 _userControl.FillContent(CurrentItem);
             Configuration.Instance.SaveItemConfiguration(GalaxyMonitorDefinition.GalaxyMonitorPluginId, CurrentItem);
@@ -278,7 +279,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         /// <returns></returns>
         public override Item CreateItem(Item parentItem, FQID suggestedFQID, UserControl addUserControl)
         {
-            CurrentItem = new Item(suggestedFQID, ((GalaxyMonitorAddUserControl)addUserControl).ItemName);
+            CurrentItem = new GalaxyMonitorItem(new Item(suggestedFQID, ((GalaxyMonitorAddUserControl)addUserControl).ItemName));
             Configuration.Instance.SaveItemConfiguration(GalaxyMonitorDefinition.GalaxyMonitorPluginId, CurrentItem);
             return CurrentItem;
         }
@@ -307,7 +308,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         /// <returns></returns>
         public override List<Item> GetItems()
         {
-            return Configuration.Instance.GetItemConfigurations(GalaxyMonitorDefinition.GalaxyMonitorPluginId, null, _kind);
+            return Configuration.Instance.GetItemConfigurations(GalaxyMonitorDefinition.GalaxyMonitorPluginId, null, _kind).Select(i => (Item)new GalaxyMonitorItem(i)).ToList();
         }
 
         /// <summary>
@@ -318,7 +319,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         /// <returns>List with the childs that the parent item (GalaxyMonitorItem) should have</returns>
         public override List<Item> GetItems(Item parentItem)
         {
-            return Configuration.Instance.GetItemConfigurations(GalaxyMonitorDefinition.GalaxyMonitorPluginId, parentItem, _kind);
+            return Configuration.Instance.GetItemConfigurations(GalaxyMonitorDefinition.GalaxyMonitorPluginId, parentItem, _kind).Select(i => (Item)new GalaxyMonitorItem(i)).ToList();
         }
 
         /// <summary>
@@ -328,7 +329,8 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         /// <returns></returns>
         public override Item GetItem(FQID fqid)
         {
-            return Configuration.Instance.GetItemConfiguration(GalaxyMonitorDefinition.GalaxyMonitorPluginId, _kind, fqid.ObjectId);
+            Item item = Configuration.Instance.GetItemConfiguration(GalaxyMonitorDefinition.GalaxyMonitorPluginId, _kind, fqid.ObjectId);
+            return item == null ? null : new GalaxyMonitorItem(item);
         }
 
         /// <summary>
@@ -417,7 +419,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             try
             {   //is for a galaxy
                 Item GalaxyGroupItem = GetItem(destination);
-                string galaxyId = GalaxyGroupItem.GetProperty(GalaxyItemPropertiesKeys.GalaxyConnectionId);
+                string galaxyId = GalaxyGroupItem.GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
                 // The message data must be a GroupCommands name. If it is null or not a valid
                 // name, Enum.Parse throws, and the inner catch logs it.
                 string groupCommand = message.Data as string;
@@ -429,7 +431,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     string accessMessage;
                     // The sender's ObjectIdString is passed as the user SID. Set-type commands
                     // need GALAXY_SET and unset-type commands need GALAXY_UNSET.
-                    if (ItemManagementUtils.ValidatePermissions(GalaxyGroupItem, sender.ObjectIdString, GalaxyCommand, "GALAXY_SET", "GALAXY_UNSET", out accessMessage))
+                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(GalaxyGroupItem, true, sender.ObjectIdString, GalaxyCommand, "GALAXY_SET", "GALAXY_UNSET", out accessMessage))
                     {
                         CommandState responseState;
                         // The response state is not used, so the outcome of the command is not
@@ -439,19 +441,19 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     else
                     {
                         // Denials are sent back as an AccessDeniedMessageId message carrying
-                        // galaxyId, groupCommand and accessMessage as JSON.
-                        ItemManagementUtils.SendMessage(_messageCommunication, galaxyId, "AccessDeniedMessageId", new { galaxyId, groupCommand, accessMessage }); // Send to client/s that the request is a denied this galaxy
-                        Logger.LogInfo(LoggerDefinitions.LogSources.ItemManagement, accessMessage);
+                        // galaxyId, groupCommand and accessMessage as a JSON RequestResponseMessage.
+                        PluginUtils.SendMessage(_messageCommunication, galaxyId, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, groupCommand, accessMessage, Background.RequestResponseMessageType.AccessDenied); // Send to client/s that the request is a denied this galaxy
+                        Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, accessMessage);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(LoggerDefinitions.LogSources.ItemManagement, "Error requesting status for galaxy " + galaxyId + ", command " + groupCommand, ex);
+                    Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, "Error requesting status for galaxy " + galaxyId + ", command " + groupCommand, ex);
                 }
             }
             catch (Exception ex)
             {
-                TORDABEX.Galaxy.Common.Logger.LogException(LoggerDefinitions.LogSources.ItemManagement, ex);
+                TORDABEX.Galaxy.Common.Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, ex);
             }
 
             // Always returns null. The receiver produces no reply message.

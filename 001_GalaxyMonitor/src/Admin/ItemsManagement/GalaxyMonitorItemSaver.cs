@@ -6,7 +6,6 @@ using GalaxyMonitor.Admin.ItemsUserControls;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
 using VideoOS.Platform;
-using VideoOS.Platform.Configuration;
 
 namespace GalaxyMonitor.Admin.ItemsManagement
 {
@@ -244,9 +243,9 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 				{
 					Guid objectId = Guid.NewGuid();
 					var newConfigurationItem = new Item(EnvironmentManager.Instance.MasterSite.ServerId, parentObjectId, objectId, checkedItemName, FolderType.No, kind);
-                    // The checked name is stored under ZoneId for every kind. The group manager
-                    // reads it back as the group id.
-                    newConfigurationItem.Properties.Add(GalaxyItemPropertiesKeys.ZoneId.ToString(), checkedItemName);
+                    // The checked name is stored under GroupZoneOutputId for every kind. The item
+                    // managers read it back as the group, zone or output id.
+                    newConfigurationItem.Properties.Add(GalaxyItemPropertiesKeys.GroupZoneOutputId.ToString(), checkedItemName);
                     if (kind == GalaxyMonitorCommonDefinitions.GalaxyMonitorZoneKind)
                     {
                         // The zone type is stored as the enum name, the form the zone control

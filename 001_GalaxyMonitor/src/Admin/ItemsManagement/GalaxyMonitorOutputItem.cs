@@ -5,14 +5,13 @@ using TORDABEX.Galaxy.Common;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
 using TORDABEX.Galaxy.Communication;
-using TORDABEX.SIA.SIACommands;
+using static TORDABEX.SIA.SIACommands;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
 
 namespace GalaxyMonitor.Admin.ItemsManagement
 {
@@ -260,9 +259,9 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 Item OutputItem = GetItem(destination);
                 // The connection id comes from the parent panel. This needs GetParent to return
                 // the GalaxyMonitorItem rather than null.
-                string galaxyId = OutputItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyConnectionId);
+                string galaxyId = OutputItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
                 string outputCommand = message.Data as string;
-                string outputId = OutputItem.GetProperty(GalaxyItemPropertiesKeys.GalaxyOutputId);
+                string outputId = OutputItem.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
 
                 try
                 {
@@ -271,7 +270,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     OuputCommands OutputCommand = (OuputCommands)Enum.Parse(typeof(OuputCommands), outputCommand);
 
                     string accessMessage;
-                    if(ItemManagementUtils.ValidatePermissions(OutputItem, sender.ObjectIdString, OutputCommand, out accessMessage))
+                    if(PluginUtils.ValidatePermissions_ForOutput(OutputItem, sender.ObjectIdString, OutputCommand, out accessMessage))
                     {
                         bool hasCommandResponse;
                         CommandState commandResponseState;
@@ -296,12 +295,12 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                         else
                         {
                             // No status query after command change
-                            if (OutputCommand == OuputCommands.Pulse)
-                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.ON);
-                            else if (OutputCommand == OuputCommands.RestoreStandard)
-                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.OFF);
+                            if (OutputCommand == OuputCommands.On)
+                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.On);
+                            else if (OutputCommand == OuputCommands.Off)
+                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.Off);
                             else
-                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.UNKNOWN);
+                                OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.Unknown);
 
                             // Notifies the event server so that maps pick up the new MapIconKey.
                             VideoOS.Platform.Background.EventServerControl.Instance.ItemStatusChanged(OutputItem);
@@ -309,18 +308,18 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     }
                     else
                     {
-                        ItemManagementUtils.SendMessage(_messageCommunication, galaxyId, "AccessDeniedMessageId", new { galaxyId, outputCommand, accessMessage }); // Send to client/s that the request is a denied this galaxy
-                        Logger.LogInfo(LoggerDefinitions.LogSources.ItemManagement, accessMessage);
+                        PluginUtils.SendMessage(_messageCommunication, galaxyId, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, outputCommand, accessMessage, Background.RequestResponseMessageType.AccessDenied); // Send to client/s that the request is a denied this galaxy
+                        Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, accessMessage);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(LoggerDefinitions.LogSources.ItemManagement, "Error requesting status for galaxy " + galaxyId + ",output " + outputId + ", command " + outputCommand, ex);
+                    Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, "Error requesting status for galaxy " + galaxyId + ",output " + outputId + ", command " + outputCommand, ex);
                 }
             }
             catch (Exception ex)
             {
-                Logger.LogException(LoggerDefinitions.LogSources.ItemManagement, ex);
+                Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, ex);
             }
 
             return null;

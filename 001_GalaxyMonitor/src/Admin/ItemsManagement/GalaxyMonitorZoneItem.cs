@@ -3,11 +3,10 @@ using Newtonsoft.Json;
 using TORDABEX.Galaxy.Common;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
-using TORDABEX.SIA.SIACommands;
+using static TORDABEX.SIA.SIACommands;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
 
 namespace GalaxyMonitor.Admin.ItemsManagement
 {

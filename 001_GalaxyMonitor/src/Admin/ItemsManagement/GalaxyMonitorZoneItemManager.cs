@@ -6,15 +6,13 @@ using GalaxyMonitor.Admin.ItemsUserControls;
 using TORDABEX.Galaxy.Common;
 using TORDABEX.Galaxy.Common.Configurations;
 using TORDABEX.Galaxy.Common.Definitions;
-using TORDABEX.Galaxy.Common.MessageBoxes;
 using TORDABEX.Galaxy.Communication;
 using TORDABEX.SIA;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;
 using VideoOS.Platform.Background;
 using VideoOS.Platform.Messaging;
-using VideoOS.Platform.Util;
-using VideoOS.Platform.UI;
+using Message = VideoOS.Platform.Messaging.Message;
 using Font = System.Drawing.Font;
 using SystemFonts = System.Drawing.SystemFonts;
 
@@ -178,10 +176,10 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 // parent throws here and only the outer catch logs it, without galaxy or zone
                 // detail.
                 var zone = GetItem(destination);
-                var galaxyName = zone.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyName);
+                var galaxyName = zone.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
 
                 var command = message.Data as string;
-                var zoneNumber = zone.GetProperty(GalaxyItemPropertiesKeys.ZoneNumber);
+                var zoneNumber = zone.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
                 var zoneType = zone.GetProperty<ZoneType>(GalaxyItemPropertiesKeys.ZoneType);
 
                 try
@@ -194,7 +192,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     // The sender's ObjectIdString is checked against this zone and the parsed
                     // command. On refusal the reason comes back in accessDeniedMessage for the
                     // reply and the log.
-                    if (ItemManagementUtils.ValidatePermissions(zone, sender.ObjectIdString, zoneCommands, out accessDeniedMessage))
+                    if (PluginUtils.ValidatePermissions_ForZone(zone, sender.ObjectIdString, zoneCommands, out accessDeniedMessage))
                     {
                         SIACommands.CommandState state;
                         GalaxiesManager.Instance.SendCommandToZone(galaxyName, zoneCommands, zoneNumber, out state);
@@ -213,18 +211,18 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     {
                         // A denied command is reported to the sender over the master site's
                         // message communication, carrying galaxy name, command and reason.
-                        ItemManagementUtils.SendMessage(_messageCommunication, galaxyName, "AccessDeniedMessageId", new { GalaxyName = galaxyName, Command = command, Message = accessDeniedMessage });
-                        Logger.LogInfo(LoggerDefinitions.LogSources.GalaxyManager, accessDeniedMessage);
+                        PluginUtils.SendMessage(_messageCommunication, galaxyName, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, command, accessDeniedMessage, Background.RequestResponseMessageType.AccessDenied);
+                        Logger.LogInfo(LoggerDefinitions.LogSources.GalaxiesManager, accessDeniedMessage);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(LoggerDefinitions.LogSources.GalaxyManager, "Error requesting status for galaxy " + galaxyName + ", zone " + zoneNumber + ", command " + command, ex);
+                    Logger.LogException(LoggerDefinitions.LogSources.GalaxiesManager, "Error requesting status for galaxy " + galaxyName + ", zone " + zoneNumber + ", command " + command, ex);
                 }
             }
             catch (Exception ex)
             {
-                Logger.LogException(LoggerDefinitions.LogSources.GalaxyManager, ex);
+                Logger.LogException(LoggerDefinitions.LogSources.GalaxiesManager, ex);
             }
 
             return null;

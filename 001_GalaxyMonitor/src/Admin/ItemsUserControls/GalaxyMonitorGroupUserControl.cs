@@ -82,7 +82,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
         {
             IsEnabled = item.Enabled;
             DisplayName = item.Name;
-            Id = item.Properties[GalaxyItemPropertiesKeys.FQID.ToString()];
+            Id = item.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
         }
 
         internal void UpdateItem(Item currentItem)
@@ -90,7 +90,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             currentItem.Name = DisplayName;
             currentItem.Enabled = IsEnabled;
             // txtId is disabled, so the Id written back is the one FillContent loaded.
-            currentItem.Properties[GalaxyItemPropertiesKeys.FQID.ToString()] = Id;
+            currentItem.Properties[GalaxyItemPropertiesKeys.GroupZoneOutputId.ToString()] = Id;
         }
 
         protected override void Dispose(bool disposing)

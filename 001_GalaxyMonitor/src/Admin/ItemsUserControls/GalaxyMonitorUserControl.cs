@@ -1,7 +1,9 @@
 using GalaxyMonitor.Admin.ItemsManagement;
 using GalaxyMonitor.Properties;
-using TORDABEX.Galaxy.Communication;
 using TORDABEX.Galaxy.Common.Configurations;
+using GalaxyModel = TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.GalaxyModel;
+using GalaxyModelCodes = TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.GalaxyModelCodes;
+using IGalaxyModel = TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.IGalaxyModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,9 +81,9 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             cboCommModule.Items.Add(CommunicationModuleType.Ethernet.ToString());
             cboCommModule.Items.Add(CommunicationModuleType.RS232.ToString());
             CommunicationModuleType commSelected;
-            if (item.Properties.ContainsKey(GalaxyItemPropertiesKeys.Comm_Module.ToString()))
+            if (item.Properties.ContainsKey(GalaxyItemPropertiesKeys.CommunicationModule.ToString()))
             {
-                if (Enum.TryParse<CommunicationModuleType>(item.Properties[GalaxyItemPropertiesKeys.Comm_Module.ToString()], out commSelected))
+                if (Enum.TryParse<CommunicationModuleType>(item.Properties[GalaxyItemPropertiesKeys.CommunicationModule.ToString()], out commSelected))
                 {
 
                     cboCommModule.SelectedItem = commSelected.ToString();
@@ -106,9 +108,9 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
 
             // Ethernet section
-            txtListeningPort.Text = item.GetProperty(GalaxyItemPropertiesKeys.Listener_Port, GalaxySettings.Default.Ethernet_ListenerPort);
-            txtIPAddress.Text = item.GetProperty(GalaxyItemPropertiesKeys.Client_IP, "");
-            txtConnectPort.Text = item.GetProperty(GalaxyItemPropertiesKeys.Client_Port, GalaxySettings.Default.Ethernet_ClientPort);
+            txtListeningPort.Text = item.GetProperty(GalaxyItemPropertiesKeys.Ethernet_ListenerPort, GalaxySettings.Default.Ethernet_ListenerPort);
+            txtIPAddress.Text = item.GetProperty(GalaxyItemPropertiesKeys.Ethernet_GalaxyIP, "");
+            txtConnectPort.Text = item.GetProperty(GalaxyItemPropertiesKeys.Ethernet_ClientPort, GalaxySettings.Default.Ethernet_ClientPort);
 
 
             // RS232 section
@@ -117,7 +119,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             txtRS232_BaudRate.Text = item.GetProperty(GalaxyItemPropertiesKeys.RS232_BaudRate, GalaxySettings.Default.RS232_BaudRate);
             cboRS232_Parity.DataSource = Enum.GetNames(typeof(Parity));
             cboRS232_Parity.SelectedItem = item.GetProperty(GalaxyItemPropertiesKeys.RS232_Parity, GalaxySettings.Default.RS232_Parity.ToString());
-            txtRS232_Databits.Text = item.GetProperty(GalaxyItemPropertiesKeys.RS232_Databits, GalaxySettings.Default.RS232_Databits);
+            txtRS232_Databits.Text = item.GetProperty(GalaxyItemPropertiesKeys.RS232_DataBits, GalaxySettings.Default.RS232_Databits);
             cboRS232_Stopbits.DataSource = Enum.GetNames(typeof(StopBits));
             cboRS232_Stopbits.SelectedItem = item.GetProperty(GalaxyItemPropertiesKeys.RS232_StopBits, GalaxySettings.Default.RS232_StopBits.ToString());
             cboRS232_Handshake.DataSource = Enum.GetNames(typeof(Handshake));
@@ -130,17 +132,17 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
 
 
-            txtProtocolPin.Text = item.GetProperty(GalaxyItemPropertiesKeys.Protocol_Password, GalaxySettings.Default.ProtocolPIN);
+            txtProtocolPin.Text = item.GetProperty(GalaxyItemPropertiesKeys.ProtocolPin, GalaxySettings.Default.ProtocolPIN);
 
             cboModels.DataSource = GalaxyModel.GetModels();
             cboModels.ValueMember = "ModelCode";
             cboModels.DisplayMember = "Description";
             // An item with no stored model code is shown as Generic. A stored code for which
             // GetModel returns null aborts the fill at the throw below.
-            IGalaxyModel selectedmodel = GalaxyModel.GetModel(item.GetProperty(GalaxyItemPropertiesKeys.Galaxy_ModelCode, GalaxyModelCodes.Generic.ToString()));
+            IGalaxyModel selectedmodel = GalaxyModel.GetModel(item.GetProperty(GalaxyItemPropertiesKeys.GalaxyModelCode, GalaxyModelCodes.Generic.ToString()));
             if (selectedmodel == null)
             {
-                throw new ArgumentException("Error getting Galaxy model", GalaxyItemPropertiesKeys.Galaxy_ModelCode.ToString());
+                throw new ArgumentException("Error getting Galaxy model", GalaxyItemPropertiesKeys.GalaxyModelCode.ToString());
             }
 
 
@@ -166,7 +168,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
         /// <summary>
         /// This appends to the three lists without clearing them, so ClearContent must run before
         /// filling the control again or entries repeat. A name is checked only if an enabled child
-        /// of the matching kind has that Device_ID, and children whose ID the model does not list
+        /// of the matching kind has that GroupZoneOutputId, and children whose ID the model does not list
         /// are not shown.
         /// </summary>
         private void FillContentChilds(VideoOS.Platform.Item item, IGalaxyModel galaxy)
@@ -177,9 +179,9 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
 
             List<VideoOS.Platform.Item> allChilds = item.GetChildren();
-            List<string> evGroupsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorGroupKind && i.Enabled)).Select(i => i.Properties[GalaxyItemPropertiesKeys.Device_ID.ToString()]).ToList();
-            List<string> evZonesIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorZoneKind && i.Enabled)).Select(i => i.Properties[GalaxyItemPropertiesKeys.Device_ID.ToString()]).ToList();
-            List<string> evOutputsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorOutputKind && i.Enabled)).Select(i => i.Properties[GalaxyItemPropertiesKeys.Device_ID.ToString()]).ToList();
+            List<string> evGroupsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorGroupKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
+            List<string> evZonesIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorZoneKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
+            List<string> evOutputsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorOutputKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
 
 
 
@@ -215,33 +217,34 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
         /// <summary>
         /// Only the keys of the selected link are written, and the other link's keys keep their
-        /// stored values. Device_IP holds the IP address for Ethernet and the port name for RS232.
+        /// stored values. GalaxyId holds the IP address for Ethernet and the port name for RS232.
         /// </summary>
         internal void UpdateItem(VideoOS.Platform.Item item, out IEnumerable<string> groups, out IEnumerable<string> zones, out IEnumerable<string> outputs)
         {
             galaxyItem = item;
             item.Name = DisplayName;
             item.Enabled = chkEnable.Checked;
-            item.Properties[GalaxyItemPropertiesKeys.Comm_Module.ToString()] = SelectedCommModule.ToString();
+            item.Properties[GalaxyItemPropertiesKeys.CommunicationModule.ToString()] = SelectedCommModule.ToString();
             if (SelectedCommModule == CommunicationModuleType.Ethernet)
             {
-                item.Properties[GalaxyItemPropertiesKeys.Device_IP.ToString()] = txtIPAddress.Text;
-                item.Properties[GalaxyItemPropertiesKeys.Listener_Port.ToString()] = txtListeningPort.Text;
-                item.Properties[GalaxyItemPropertiesKeys.Client_IP.ToString()] = txtIPAddress.Text;
-                item.Properties[GalaxyItemPropertiesKeys.Client_Port.ToString()] = txtConnectPort.Text;
-                item.Properties[GalaxyItemPropertiesKeys.Protocol_Password.ToString()] = txtProtocolPin.Text;
+                item.Properties[GalaxyItemPropertiesKeys.GalaxyId.ToString()] = txtIPAddress.Text;
+                item.Properties[GalaxyItemPropertiesKeys.Ethernet_ListenerPort.ToString()] = txtListeningPort.Text;
+                item.Properties[GalaxyItemPropertiesKeys.Ethernet_GalaxyIP.ToString()] = txtIPAddress.Text;
+                item.Properties[GalaxyItemPropertiesKeys.Ethernet_ClientPort.ToString()] = txtConnectPort.Text;
+                item.Properties[GalaxyItemPropertiesKeys.ProtocolPin.ToString()] = txtProtocolPin.Text;
             }
             else if (SelectedCommModule == CommunicationModuleType.RS232)
             {
-                item.Properties[GalaxyItemPropertiesKeys.Device_IP.ToString()] = cboRS232_Portname.SelectedItem.ToString();
+                item.Properties[GalaxyItemPropertiesKeys.GalaxyId.ToString()] = cboRS232_Portname.SelectedItem.ToString();
                 item.Properties[GalaxyItemPropertiesKeys.RS232_PortName.ToString()] = cboRS232_Portname.SelectedItem.ToString();
                 item.Properties[GalaxyItemPropertiesKeys.RS232_BaudRate.ToString()] = txtRS232_BaudRate.Text;
                 item.Properties[GalaxyItemPropertiesKeys.RS232_Parity.ToString()] = cboRS232_Parity.SelectedItem.ToString();
-                item.Properties[GalaxyItemPropertiesKeys.RS232_Databits.ToString()] = txtRS232_Databits.Text;
+                item.Properties[GalaxyItemPropertiesKeys.RS232_DataBits.ToString()] = txtRS232_Databits.Text;
                 item.Properties[GalaxyItemPropertiesKeys.RS232_StopBits.ToString()] = cboRS232_Stopbits.SelectedItem.ToString();
                 item.Properties[GalaxyItemPropertiesKeys.RS232_Handshake.ToString()] = cboRS232_Handshake.SelectedItem.ToString();
                 item.Properties[GalaxyItemPropertiesKeys.RS232_ReadTimeout.ToString()] = txtRS232_Readtimeout.Text;
                 item.Properties[GalaxyItemPropertiesKeys.RS232_WriteTimeout.ToString()] = txtRS232_WriteTimeout.Text;
+                item.Properties[GalaxyItemPropertiesKeys.ProtocolPin.ToString()] = txtProtocolPin.Text;
             }
             else
             {
@@ -253,8 +256,8 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             {
                 throw new ApplicationException("Can't obtain galaxy model");
             }
-            item.Properties[GalaxyItemPropertiesKeys.Galaxy_ModelCode.ToString()] = selectedMOdel.ModelCode.ToString();
-            item.Properties[GalaxyItemPropertiesKeys.Galaxy_ModelDescription.ToString()] = selectedMOdel.Description;
+            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()] = selectedMOdel.ModelCode.ToString();
+            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelDescription.ToString()] = selectedMOdel.Description;
 
             // The three out sequences are lazy views over the live CheckedItems collections. They
             // are read when enumerated, not now, so callers must enumerate them before
@@ -266,7 +269,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             // This is local time. In a custom format "/" and ":" are the culture's date and time
             // separators, so under a culture whose date separator is "." the slashes come out as
             // dots.
-            item.Properties[GalaxyItemPropertiesKeys.Configuration_Time.ToString()] = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+            item.Properties[GalaxyItemPropertiesKeys.LastTimeStampUpdate.ToString()] = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 
 
 

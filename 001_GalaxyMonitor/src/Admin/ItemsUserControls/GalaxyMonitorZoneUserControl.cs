@@ -99,7 +99,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
         {
             this.IsEnabled = item.Enabled;
             this.DisplayName = item.Name;
-            this.Id = item.Properties[GalaxyItemPropertiesKeys.ZoneId.ToString()];
+            this.Id = item.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
             // The list has to be bound before SelectedItem is set, otherwise the stored name has
             // nothing to match.
             this.cboZoneType.DataSource = Enum.GetNames(typeof(ZoneType));
@@ -111,7 +111,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
             currentItem.Name = this.DisplayName;
             currentItem.Enabled = this.IsEnabled;
-            currentItem.Properties[GalaxyItemPropertiesKeys.ZoneId.ToString()] = Id;
+            currentItem.Properties[GalaxyItemPropertiesKeys.GroupZoneOutputId.ToString()] = Id;
             // The type is stored as the enum name, the same form FillContent selects and the
             // ZoneType getter parses.
             currentItem.Properties[GalaxyItemPropertiesKeys.ZoneType.ToString()] = this.cboZoneType.SelectedItem.ToString();

@@ -48,13 +48,13 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
                 models = ConfigurationFileBuilder.GetModels();
                 if (models != null && models.Count > 0)
                 {
-                    Logger.LogInfo(LoggerDefinitions.LogSources.Configuration, "Galaxys configuration readed from FILE");
+                    Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, "Galaxys configuration readed from FILE");
 
                     return models;
                 }
 
                 models = StaticBuilder.GetModels();
-                Logger.LogInfo(LoggerDefinitions.LogSources.Configuration, "Galaxys configuration readed from STATIC CODE");
+                Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, "Galaxys configuration readed from STATIC CODE");
 
                 return models;
             }

@@ -13,5 +13,6 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
         FX020,
         FX050,
         FX100,
+        Generic,
     }
 }
