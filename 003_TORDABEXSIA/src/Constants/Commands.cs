@@ -12,5 +12,8 @@ namespace TORDABEX.SIA.Constants
         public const string TimeAndDate = "TD";
         public const string SetUnsetReset = "SA";
         public const string OmitZones = "SB";
+        public const string SetOutput = "SO";
+        public const string OutputState = "OS";
+        public const string GroupState = "GS";
     }
 }

@@ -5,6 +5,10 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
 {
     public static class GalaxyModelExtensions
     {
+        // Group ids: letters A-D, each with the digits 1-8.
+        const char GROUP_FIRST_LETTER = 'A';
+        const int GROUP_LETTERS = 4;
+        const int GROUPS_PER_LETTER = 8;
 
         /// <summary>
         /// Dimension ids take the form T BB Z: digit 0 is the expander type, digits 1-2 the bus
@@ -194,11 +198,45 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
 
 
         /// <summary>
+        /// Group ids are a letter A-D and a digit 1-8, numbered 8 per letter: A1..A8 give 1..8, B1
+        /// gives 9 and D8 gives 32. Returns -1 for any other id. The numbering is the same for
+        /// every family.
+        /// </summary>
+        public static int ConvertGroupIdToNumber(this IGalaxyModel model, string groupId)
+        {
+            if (string.IsNullOrEmpty(groupId) || groupId.Length != 2)
+                return -1;
+
+            int letter = char.ToUpperInvariant(groupId[0]) - GROUP_FIRST_LETTER;
+            int digit = groupId[1] - '0';
+
+            if (letter < 0 || letter >= GROUP_LETTERS || digit < 1 || digit > GROUPS_PER_LETTER)
+                return -1;
+
+            return letter * GROUPS_PER_LETTER + digit;
+        }
+
+        /// <summary>
+        /// Inverse of ConvertGroupIdToNumber: 1 gives "A1", 9 gives "B1", 32 gives "D8". Returns
+        /// null for numbers outside 1..32, including 0 (the whole panel).
+        /// </summary>
+        public static string ConvertGroupNumberToId(this IGalaxyModel model, int groupNumber)
+        {
+            if (groupNumber < 1 || groupNumber > GROUP_LETTERS * GROUPS_PER_LETTER)
+                return null;
+
+            char letter = (char)(GROUP_FIRST_LETTER + (groupNumber - 1) / GROUPS_PER_LETTER);
+            int digit = (groupNumber - 1) % GROUPS_PER_LETTER + 1;
+
+            return letter.ToString() + digit.ToString();
+        }
+
+        /// <summary>
         /// Families are identified by model code only; a new code has to be added here or in
-        /// IsFlexFamily, or conversions throw.
+        /// IsFlexFamily, or conversions throw. Generic uses the Dimension numbering.
         /// </summary>
         public static bool IsDimensionFamily(this IGalaxyModel model) {
-            return model.ModelCode == GalaxyModelCodes.GD048 || model.ModelCode == GalaxyModelCodes.GD096 || model.ModelCode == GalaxyModelCodes.GD264 || model.ModelCode == GalaxyModelCodes.GD520;
+            return model.ModelCode == GalaxyModelCodes.GD048 || model.ModelCode == GalaxyModelCodes.GD096 || model.ModelCode == GalaxyModelCodes.GD264 || model.ModelCode == GalaxyModelCodes.GD520 || model.ModelCode == GalaxyModelCodes.Generic;
         }
 
         public static bool IsFlexFamily(this IGalaxyModel model)
