@@ -112,27 +112,6 @@ namespace TORDABEX.Galaxy.Communication
             Logger.LogInfo(LoggerDefinitions.LogSources.GalaxiesManager, $"Galaxy {client.GalaxyId} {(replaced != null ? "reconnected" : "connected")}: {link}, model {settings.ModelCode}");
         }
 
-        /// <summary>
-        /// Closes the panel's link and stops its listener when no other panel uses that port.
-        /// </summary>
-        public void Disconnect(string galaxyId)
-        {
-            GalaxyClient client;
-            lock (sync)
-            {
-                if (galaxyId == null || !clients.TryGetValue(galaxyId, out client))
-                {
-                    Logger.LogDebug(LoggerDefinitions.LogSources.GalaxiesManager, $"Disconnect: galaxy {galaxyId} is not connected");
-                    return;
-                }
-                clients.Remove(galaxyId);
-                StopUnusedListeners();
-            }
-
-            client.Retire();
-            Logger.LogInfo(LoggerDefinitions.LogSources.GalaxiesManager, $"Galaxy {galaxyId} disconnected");
-        }
-
         public void DisconnectAll()
         {
             List<GalaxyClient> all;
@@ -335,13 +314,6 @@ namespace TORDABEX.Galaxy.Communication
 
         private bool SendGroupCommand(string galaxyId, GroupCommands command, int groupNumber, string target, out CommandState state)
         {
-            state = CommandState.Error;
-            if (!Enum.IsDefined(typeof(GroupCommands), command))
-            {
-                Logger.LogError(LoggerDefinitions.LogSources.GalaxiesManager, $"Galaxy {galaxyId}: group command {(int)command} does not exist");
-                return false;
-            }
-
             string data = Commands.SetUnsetReset + groupNumber.ToString("00") + ((int)command).ToString();
             return SendCommand(galaxyId, $"{command} {target}", data, out state);
         }
@@ -349,12 +321,6 @@ namespace TORDABEX.Galaxy.Communication
         public bool SendCommandToZone(string galaxyId, ZoneCommands command, string zoneId, out CommandState state)
         {
             state = CommandState.Error;
-            if (!Enum.IsDefined(typeof(ZoneCommands), command))
-            {
-                Logger.LogError(LoggerDefinitions.LogSources.GalaxiesManager, $"Galaxy {galaxyId}: zone command {(int)command} does not exist");
-                return false;
-            }
-
             int zoneNumber = ConvertZoneId(galaxyId, zoneId);
             if (zoneNumber < 0)
             {
@@ -368,12 +334,6 @@ namespace TORDABEX.Galaxy.Communication
         public bool SendCommandToOutput(string galaxyId, OuputCommands command, string outputId, out CommandState state)
         {
             state = CommandState.Error;
-            if (!Enum.IsDefined(typeof(OuputCommands), command))
-            {
-                Logger.LogError(LoggerDefinitions.LogSources.GalaxiesManager, $"Galaxy {galaxyId}: output command {(int)command} does not exist");
-                return false;
-            }
-
             int outputNumber = ConvertOutputId(galaxyId, outputId);
             if (outputNumber < 0)
             {
