@@ -109,6 +109,9 @@ namespace GalaxyMonitor.Tests
                     Assert.Equal(new[] { "A1", "A2" }, Find<CheckedListBox>(control, "checkedListBoxGroups").CheckedItems.Cast<string>());
                     Assert.Equal(new[] { "1001", "1002" }, Find<CheckedListBox>(control, "checkedListBoxZones").CheckedItems.Cast<string>());
                     Assert.Empty(Find<CheckedListBox>(control, "checkedListBoxOutputs").CheckedItems);
+                    Item renamed = Config.Instance.GetItemConfigurations(Kinds.GalaxyMonitorPluginId, Support.Get(Kinds.GalaxyMonitorKind, panelId), Kinds.GalaxyMonitorZoneKind).Single(z => z.Name == "1001");
+                    renamed.Name = "Front door";
+                    Config.Instance.SaveItemConfiguration(Kinds.GalaxyMonitorPluginId, renamed);
                     CheckedListBox groups = Find<CheckedListBox>(control, "checkedListBoxGroups");
                     groups.SetItemChecked(groups.Items.IndexOf("A2"), false);
                     Assert.True(manager.ValidateAndSaveUserControl());
@@ -122,11 +125,12 @@ namespace GalaxyMonitor.Tests
             Assert.Equal("127.0.0.1", GalaxySettings.From(panel.Properties).GalaxyId);
             Assert.Equal(new[] { "A1" }, Ids(panel, Kinds.GalaxyMonitorGroupKind));
             Assert.Equal(new[] { "1001", "1002" }, Ids(panel, Kinds.GalaxyMonitorZoneKind));
+            Assert.Contains("Front door", Config.Instance.GetItemConfigurations(Kinds.GalaxyMonitorPluginId, panel, Kinds.GalaxyMonitorZoneKind).Select(z => z.Name));
             Assert.Empty(Ids(panel, Kinds.GalaxyMonitorOutputKind));
         }
 
         [Fact]
-        public void Edit_zone_type_show_output_add_group_by_hand_and_delete_panel_with_children()
+        public void Edit_zone_type_add_zone_and_group_by_hand_show_output_and_delete_panel_with_children()
         {
             int[] ports = Support.FreePorts(2);
             var panel = new TestPanel(ports[0], ports[1]);
@@ -143,6 +147,10 @@ namespace GalaxyMonitor.Tests
                     zones.FillUserControl(zones.GetItem(Fqid(Kinds.GalaxyMonitorZoneKind, panel.Zone1001, panel.Id)));
                     Find<ComboBox>(window, "cboZoneType").SelectedItem = ZoneType.MagneticContact.ToString();
                     Assert.True(zones.ValidateAndSaveUserControl());
+                    Item byHand = zones.CreateItem(panels.GetItem(Fqid(Kinds.GalaxyMonitorKind, panel.Id, Guid.Empty)), Fqid(Kinds.GalaxyMonitorZoneKind, Guid.NewGuid(), panel.Id));
+                    zones.FillUserControl(byHand);
+                    Assert.True(zones.ValidateAndSaveUserControl());
+                    Assert.Equal("Volume", Support.Get(Kinds.GalaxyMonitorZoneKind, byHand.FQID.ObjectId).GetProperty(GalaxyItemPropertiesKeys.ZoneType));
                     zones.ReleaseUserControl();
 
                     window.Controls.Clear();

@@ -146,7 +146,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 				return;
 			}
 
-			// Deletion runs before saving, and children are matched by Name only.
+			// Deletion runs before saving, and children are matched by their GroupZoneOutputId.
 			DeleteItemChilds(_parentItem.FQID.ObjectId, _groups, existingGroups, _worker);
 		        ReportProgress(10, _worker, e, 5, "Groups unchecked, deleted");
 			if (_worker.CancellationPending)
@@ -223,8 +223,9 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 			for (int i = 0; i < existingItems.Count; i++)
 			{
 				Item item = existingItems[i];
-				// The match is an exact, case-sensitive string comparison against the item name.
-				if (!newItems.Contains(item.Name))
+				// The match is an exact, case-sensitive string comparison against the item id, so a
+				// renamed child is kept.
+				if (!newItems.Contains(item.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)))
 					Configuration.Instance.DeleteItemConfiguration(GalaxyMonitorDefinition.GalaxyMonitorPluginId, item);
 				if (_worker.CancellationPending)
 					return;
@@ -236,7 +237,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 		{
 			// This name list is fixed before the loop, so a name that appears twice in names
 			// creates two items.
-			var existingItemNames = existingItems.Select(i => i.Name);
+			var existingItemNames = existingItems.Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId));
 			foreach (var checkedItemName in names)
 			{
 				if (!existingItemNames.Contains(checkedItemName)) // save new monitor item

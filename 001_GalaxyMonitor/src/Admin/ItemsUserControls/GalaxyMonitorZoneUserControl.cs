@@ -103,7 +103,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             // The list has to be bound before SelectedItem is set, otherwise the stored name has
             // nothing to match.
             this.cboZoneType.DataSource = Enum.GetNames(typeof(ZoneType));
-            this.cboZoneType.SelectedItem = item.GetProperty(GalaxyItemPropertiesKeys.ZoneType, GalaxySettings.Default.DefaultZoneType);
+            this.cboZoneType.SelectedItem = item.GetProperty(GalaxyItemPropertiesKeys.ZoneType, ((ZoneType)GalaxySettings.Default.DefaultZoneType).ToString());
         }
 
         internal void UpdateItem(Item currentItem)
