@@ -21,10 +21,8 @@ namespace VideoOS.Platform.Admin
 
     public class MapAlarmContextMenu
     {
-        public MapAlarmContextMenu(string displayText, string command, object tag) { DisplayText = displayText; Command = command; Tag = tag; }
-        public string DisplayText { get; }
+        public MapAlarmContextMenu(string displayText, string command, object tag) { Command = command; }
         public string Command { get; }
-        public object Tag { get; }
     }
 
     public class ItemNode
@@ -33,20 +31,13 @@ namespace VideoOS.Platform.Admin
                         Category category, bool includeInExport, ItemsAllowed itemsAllowed, ItemManager itemManager,
                         List<ItemNode> childNodes, List<SecurityAction> securityActions)
         {
-            Kind = kind; ParentKind = parentKind; Name = name; Image = image; NamePlural = namePlural; ImagePlural = imagePlural;
-            ItemsAllowed = itemsAllowed; ItemManager = itemManager; ChildNodes = childNodes ?? new List<ItemNode>();
-            SecurityActions = securityActions ?? new List<SecurityAction>();
+            Kind = kind; Name = name; NamePlural = namePlural; ItemManager = itemManager; ChildNodes = childNodes ?? new List<ItemNode>();
         }
         public Guid Kind { get; }
-        public Guid ParentKind { get; }
         public string Name { get; }
         public string NamePlural { get; }
-        public Image Image { get; }
-        public Image ImagePlural { get; }
-        public ItemsAllowed ItemsAllowed { get; }
         public ItemManager ItemManager { get; }
         public List<ItemNode> ChildNodes { get; }
-        public List<SecurityAction> SecurityActions { get; }
         public Icon MapIcon { get; set; }
         public Dictionary<Guid, Icon> MapIconDictionary { get; set; }
         public Collection<MapAlarmContextMenu> ContextMenu { get; set; }

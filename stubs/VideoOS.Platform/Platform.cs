@@ -29,10 +29,7 @@ namespace VideoOS.Platform
 
     public class ServerId
     {
-        public ServerId(string serverType, string hostname, int port, Guid id) { ServerType = serverType; Hostname = hostname; Port = port; Id = id; }
-        public string ServerType { get; }
-        public string Hostname { get; }
-        public int Port { get; }
+        public ServerId(Guid id) { Id = id; }
         public Guid Id { get; }
     }
 
@@ -215,7 +212,7 @@ namespace VideoOS.Platform
         public static EnvironmentManager Instance { get; } = new EnvironmentManager();
 
         public EnvironmentType EnvironmentType { get; set; } = EnvironmentType.Service;
-        public FQID MasterSite { get; } = new FQID(new ServerId("XPCO", "localhost", 80, new Guid("6a1af100-9999-0000-0000-000000000001")), Guid.Empty, Guid.Empty, FolderType.No, Guid.Empty);
+        public FQID MasterSite { get; } = new FQID(new ServerId(new Guid("6a1af100-9999-0000-0000-000000000001")), Guid.Empty, Guid.Empty, FolderType.No, Guid.Empty);
         public bool TraceMessageCommunication { get; set; }
 
         /// <summary>Errors go to standard error; other entries are kept out of the console.</summary>
