@@ -47,32 +47,53 @@ namespace VideoOS.Platform.Messaging
         public string MessageId { get; }
     }
 
+    /// <summary>Receivers registered by message id, as EnvironmentManager and MessageCommunication keep them.</summary>
+    internal class Receivers
+    {
+        private readonly List<KeyValuePair<string, MessageReceiver>> _registrations = new List<KeyValuePair<string, MessageReceiver>>();
+
+        internal object Add(string messageId, MessageReceiver receiver)
+        {
+            var registration = new KeyValuePair<string, MessageReceiver>(messageId, receiver);
+            lock (_registrations)
+                _registrations.Add(registration);
+            return registration;
+        }
+
+        internal void Remove(object registration)
+        {
+            lock (_registrations)
+                _registrations.Remove((KeyValuePair<string, MessageReceiver>)registration);
+        }
+
+        /// <summary>Calls each receiver registered for the message's id, in turn, and gives their answers.</summary>
+        internal List<object> Deliver(Message message, FQID destination, FQID sender)
+        {
+            List<KeyValuePair<string, MessageReceiver>> matching;
+            lock (_registrations)
+                matching = _registrations.Where(r => r.Key == message.MessageId).ToList();
+            return matching.Select(r => r.Value(message, destination, sender)).Where(o => o != null).ToList();
+        }
+    }
+
     /// <summary>Delivers transmitted messages to the filters registered for their id.</summary>
     public class MessageCommunication
     {
-        private readonly List<KeyValuePair<CommunicationIdFilter, MessageReceiver>> _filters = new List<KeyValuePair<CommunicationIdFilter, MessageReceiver>>();
+        private readonly Receivers _filters = new Receivers();
 
         public object RegisterCommunicationFilter(MessageReceiver receiver, CommunicationIdFilter filter)
         {
-            var registration = new KeyValuePair<CommunicationIdFilter, MessageReceiver>(filter, receiver);
-            lock (_filters)
-                _filters.Add(registration);
-            return registration;
+            return _filters.Add(filter.MessageId, receiver);
         }
 
         public void UnRegisterCommunicationFilter(object registration)
         {
-            lock (_filters)
-                _filters.Remove((KeyValuePair<CommunicationIdFilter, MessageReceiver>)registration);
+            _filters.Remove(registration);
         }
 
         public void TransmitMessage(Message message, FQID destination, FQID source, FQID related)
         {
-            List<KeyValuePair<CommunicationIdFilter, MessageReceiver>> filters;
-            lock (_filters)
-                filters = _filters.Where(f => f.Key.MessageId == message.MessageId).ToList();
-            foreach (var f in filters)
-                f.Value(message, destination, source);
+            _filters.Deliver(message, destination, source);
         }
     }
 

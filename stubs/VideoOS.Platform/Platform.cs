@@ -207,7 +207,7 @@ namespace VideoOS.Platform
 
     public class EnvironmentManager
     {
-        private readonly List<KeyValuePair<MessageIdFilter, MessageReceiver>> _receivers = new List<KeyValuePair<MessageIdFilter, MessageReceiver>>();
+        private readonly Receivers _receivers = new Receivers();
 
         public static EnvironmentManager Instance { get; } = new EnvironmentManager();
 
@@ -224,25 +224,18 @@ namespace VideoOS.Platform
 
         public object RegisterReceiver(MessageReceiver receiver, MessageIdFilter filter)
         {
-            var registration = new KeyValuePair<MessageIdFilter, MessageReceiver>(filter, receiver);
-            lock (_receivers)
-                _receivers.Add(registration);
-            return registration;
+            return _receivers.Add(filter.MessageId, receiver);
         }
 
         public void UnRegisterReceiver(object registration)
         {
-            lock (_receivers)
-                _receivers.Remove((KeyValuePair<MessageIdFilter, MessageReceiver>)registration);
+            _receivers.Remove(registration);
         }
 
         /// <summary>Delivers the message to every receiver registered for its id, in turn.</summary>
         public Collection<object> SendMessage(Message message, FQID destination = null, FQID sender = null)
         {
-            List<KeyValuePair<MessageIdFilter, MessageReceiver>> receivers;
-            lock (_receivers)
-                receivers = _receivers.Where(r => r.Key.MessageId == message.MessageId).ToList();
-            return new Collection<object>(receivers.Select(r => r.Value(message, destination, sender)).Where(o => o != null).ToList());
+            return new Collection<object>(_receivers.Deliver(message, destination, sender));
         }
     }
 
