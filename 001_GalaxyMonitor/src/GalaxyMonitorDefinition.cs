@@ -321,12 +321,16 @@ namespace GalaxyMonitor
         }
 
         /// <summary>
-        /// Close empties the item nodes, view items, background and workspace plug-ins and message
-        /// ids.
+        /// Close empties the item nodes, security actions, view items, side panel, settings panel,
+        /// toolbar, background and workspace plug-ins and message ids, so that Init builds them anew.
         /// </summary>
         public override void Close()
         {
             _itemNodes.Clear();
+            _securityActions.Clear();
+            _sidePanelPlugins.Clear();
+            _settingsPanelPlugins.Clear();
+            _viewItemToolbarPlugins.Clear();
             _viewItemPlugins.Clear();
             _backgroundPlugins.Clear();
             _workSpacePlugins.Clear();

@@ -57,16 +57,15 @@ namespace TORDABEX.Galaxy.Common
         Logger() { }
 
         /// <summary>
-        /// Call once, before any logging. GetLog4netLogger adds sources lazily and Dictionary.Add
-        /// throws on a duplicate key. A second call, or a call after any source has logged, throws
-        /// ArgumentException.
+        /// Call before any logging. GetLog4netLogger adds sources lazily; a later call, such as when
+        /// the host inits the plug-in again, replaces the loggers already there.
         /// </summary>
         public static void InitializeLog4Net()
         {
             foreach (LoggerDefinitions.LogSources item in Enum.GetValues(typeof(LoggerDefinitions.LogSources)))
             {
                 log4net.ILog logger = log4net.LogManager.GetLogger(item.ToString());
-                log4netLogs.Add(item, logger);
+                log4netLogs[item] = logger;
             }
 
             // Reads the log4net settings from the application configuration file.
@@ -234,7 +233,11 @@ namespace TORDABEX.Galaxy.Common
             {
                 try
                 {
-                    GetEventLog(source).WriteEntry(message, EventLogEntryType.Error);
+                    // Split into chunks as LogInfo does, so a long message isn't refused.
+                    for (int i = 0; i < message.Length / MAX_CHARACTERS_ALLOWED_IN_EVENTLOG + 1; i++)
+                    {
+                        GetEventLog(source).WriteEntry(message.Substring(i * MAX_CHARACTERS_ALLOWED_IN_EVENTLOG, Math.Min(MAX_CHARACTERS_ALLOWED_IN_EVENTLOG, message.Length - i * MAX_CHARACTERS_ALLOWED_IN_EVENTLOG)), EventLogEntryType.Error);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -283,7 +286,11 @@ namespace TORDABEX.Galaxy.Common
             {
                 try
                 {
-                    GetEventLog(source).WriteEntry(msg, EventLogEntryType.Error);
+                    // Split into chunks as LogInfo does, so a long message isn't refused.
+                    for (int i = 0; i < msg.Length / MAX_CHARACTERS_ALLOWED_IN_EVENTLOG + 1; i++)
+                    {
+                        GetEventLog(source).WriteEntry(msg.Substring(i * MAX_CHARACTERS_ALLOWED_IN_EVENTLOG, Math.Min(MAX_CHARACTERS_ALLOWED_IN_EVENTLOG, msg.Length - i * MAX_CHARACTERS_ALLOWED_IN_EVENTLOG)), EventLogEntryType.Error);
+                    }
                 }
                 catch (Exception) { }
             }

@@ -204,7 +204,8 @@ namespace TORDABEX.SIA
 
             
 
-            byte[] data = RawMessage.ToList().GetRange(DATA_STARTPOSITION, RawMessage.Length - CHECKSUM_LENGTH - DATA_STARTPOSITION).ToArray();
+            // A frame of header and block code alone has no data and no checksum byte.
+            byte[] data = RawMessage.ToList().GetRange(DATA_STARTPOSITION, Math.Max(0, RawMessage.Length - CHECKSUM_LENGTH - DATA_STARTPOSITION)).ToArray();
 
             if (data != null && data.Length > 0)
             {
@@ -257,9 +258,9 @@ namespace TORDABEX.SIA
             }
 
             int start;
-            // The data needs at least 7 characters here. A leading "ti12:34" gives Hour "12" and
-            // Minute "34". Without the "ti" prefix, both stay null.
-            string time = DataAsString.Substring(0, 7);
+            // A leading "ti12:34" gives Hour "12" and Minute "34". Without the "ti" prefix, or with
+            // data shorter than 7 characters, both stay null.
+            string time = DataAsString.Length >= 7 ? DataAsString.Substring(0, 7) : "";
             if(!string.IsNullOrEmpty(time))
             if (time[0] == 't' && time[1] == 'i')
             {
@@ -281,15 +282,20 @@ namespace TORDABEX.SIA
             {
                 UserNumber = DataAsString.Substring(start + 3, 3);
             }
-            // The last '/' segment holds the event code and then the zone. For "BA0012", EventCode
-            // is "BA" and ZoneNumber is "0012".
+            // The last '/' segment holds the event code and then the zone, of up to four
+            // characters. For "BA0012", EventCode is "BA" and ZoneNumber is "0012".
             string[] list = DataAsString.Split('/');
             string last = list[list.Length - 1];
+            if (last.Length < 2)
+            {
+                errorMessage = "The last segment of the data has no event code";
+                return false;
+            }
             EventCode = last.Substring(0, 2);
             EventType= SIAEvents.GetEventType(EventCode);
             if (last.Length > 2)
             {
-                ZoneNumber = last.Substring(2, 4);
+                ZoneNumber = last.Substring(2, Math.Min(4, last.Length - 2));
             }
             errorMessage = "";
 

@@ -14,7 +14,8 @@ namespace TORDABEX.SIA
         /// <summary>
         /// The output is the header, the block code, one byte per data character, and the checksum,
         /// so its length is data length plus 3. Each char is cast to byte, which keeps only its low
-        /// 8 bits. A null data string gives a 3-byte frame.
+        /// 8 bits. A null data string gives a 3-byte frame. Data of more than 63 characters, which
+        /// the 6 length bits of the header can't hold, gives false and no frame.
         /// </summary>
         public static bool CreateMessage(bool ackrequest,Constants.BlockCodes blockCode, string data, out byte[] completeSIAMessage, out string errorMessage)
         {
@@ -26,6 +27,12 @@ namespace TORDABEX.SIA
             else
             {
                 length = data.Length;
+            }
+            if (length > 63)
+            {
+                completeSIAMessage = null;
+                errorMessage = string.Format("Data has {0} characters, a frame carries at most 63", length);
+                return false;
             }
 
             completeSIAMessage = new byte[2 + length + 1];

@@ -34,6 +34,10 @@ namespace GalaxyMonitor.Tests
         [Fact]
         public void Init_gives_the_panel_node_with_group_zone_output_nodes_their_menus_and_map_icons()
         {
+            int actions = plugin.Definition.SecurityActions.Count;
+            plugin.Definition.Close(); // the host closes and inits the plug-in again, as after a new login
+            plugin.Definition.Init();
+            Assert.Equal(actions, plugin.Definition.SecurityActions.Count);
             ItemNode panel = Assert.Single(plugin.Definition.ItemNodes);
             Assert.Equal(Kinds.GalaxyMonitorKind, panel.Kind);
             Assert.Equal(new[] { Kinds.GalaxyMonitorGroupKind, Kinds.GalaxyMonitorZoneKind, Kinds.GalaxyMonitorOutputKind }, panel.ChildNodes.Select(n => n.Kind));
@@ -92,6 +96,11 @@ namespace GalaxyMonitor.Tests
                     Find<TextBox>(control, "txtIPAddress").Text = "";
                     Assert.Equal(Label("MSG_GalaxyIPRequired"), Validation(control));
                     Assert.False(manager.ValidateAndSaveUserControl());
+                    Find<ComboBox>(control, "cboCommModule").SelectedItem = "RS232";
+                    Find<ComboBox>(control, "cboRS232_Portname").DataSource = new string[0]; // a machine with no serial port
+                    Assert.Equal(Label("MSG_PortNameRequired"), Validation(control));
+                    Assert.False(manager.ValidateAndSaveUserControl());
+                    Find<ComboBox>(control, "cboCommModule").SelectedItem = "Ethernet";
                     Assert.Empty(Support.Get(Kinds.GalaxyMonitorKind, panelId).Properties); // nothing saved
 
                     Find<TextBox>(control, "txtIPAddress").Text = "127.0.0.1";

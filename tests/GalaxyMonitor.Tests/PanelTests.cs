@@ -11,6 +11,7 @@ using TORDABEX.Galaxy.Common.Definitions;
 using TORDABEX.Galaxy.Communication;
 using TORDABEX.SIA;
 using VideoOS.Platform;
+using VideoOS.Platform.Admin;
 using VideoOS.Platform.Background;
 using VideoOS.Platform.Data;
 using VideoOS.Platform.Messaging;
@@ -100,6 +101,11 @@ namespace GalaxyMonitor.Tests
             }, new CommunicationIdFilter(Kinds.MessagesIds.AccessDenied));
             try
             {
+                foreach (ItemNode node in plugin.Nodes) // the host closes and inits the managers again after a change
+                {
+                    node.ItemManager.Close();
+                    node.ItemManager.Init();
+                }
                 Support.Trigger(Get(Kinds.GalaxyMonitorKind, panel.Id), "Set", "guest");
                 Support.Trigger(Get(Kinds.GalaxyMonitorGroupKind, panel.GroupA1), "PartialSet", "guest");
                 Support.Trigger(Get(Kinds.GalaxyMonitorZoneKind, panel.Zone1001), "Omit", "guest");

@@ -45,6 +45,10 @@ namespace GalaxyMonitor.Tests
             Assert.False(new SIAMessage(corrupted).CheckChecksum(out _, out _));
             Assert.False(new SIAMessage(corrupted).Parse(out string error));
             Assert.NotEmpty(error);
+
+            Assert.False(SIAMessageBuilder.CreateMessage(BlockCodes.EventDescriptor, new string('x', 64), out _, out error)); // no room in the header
+            Assert.NotEmpty(error);
+            Assert.Contains("block code", new SIAMessage(new byte[] { 0x40, (byte)BlockCodes.Ack }).ToString()); // a truncated frame is logged
         }
 
         [Fact]
@@ -55,6 +59,14 @@ namespace GalaxyMonitor.Tests
             Assert.True(message.Parse(out string error), error);
             Assert.Equal(("12", "34", "01", "001"), (message.Hour, message.Minute, message.GroupNumber, message.UserNumber));
             Assert.Equal(("BA", SIAEvents.EventTypes.Burglary_Alarm, "1001"), (message.EventCode, message.EventType, message.ZoneNumber));
+
+            foreach (var (data, zone) in new[] { ("BA1001", "1001"), ("ti12:34/ri01/id001/BA12", "12") }) // no time, a short zone
+            {
+                SIAMessageBuilder.CreateMessage(BlockCodes.NewEvent, data, out byte[] shortFrame, out _);
+                var parsed = new SIAMessage(shortFrame);
+                Assert.True(parsed.Parse(out error), error);
+                Assert.Equal(("BA", zone), (parsed.EventCode, parsed.ZoneNumber));
+            }
 
             SIAMessageBuilder.CreateMessage(BlockCodes.NewEvent, "ti12:34/ri01/id001/ZZ1001", out byte[] unknown, out _);
             Assert.Throws<ApplicationException>(() => new SIAMessage(unknown).Parse(out _));
@@ -85,9 +97,9 @@ namespace GalaxyMonitor.Tests
         {
             GalaxyModel.GetModels(); // the process's list is read (and kept) before the file exists
             Type builder = typeof(GalaxyModel).Assembly.GetType("TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.Builders.ConfigurationFileBuilder");
-            string path = typeof(GalaxyModel).Assembly.Location + ".config";
-            File.WriteAllText(path, @"<?xml version=""1.0"" encoding=""utf-8""?>
-<configuration>
+            string path = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile; // the host program's config
+            string hostConfig = File.ReadAllText(path);
+            File.WriteAllText(path, hostConfig.Replace("<configuration>", @"<configuration>
   <configSections>
     <section name=""GalaxyModelConfigurations"" type=""TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.Builders.GalaxyModelConfigurations, TORDABEX.Galaxy.Common"" />
   </configSections>
@@ -95,8 +107,7 @@ namespace GalaxyMonitor.Tests
     <galaxymodels>
       <galaxymodel modelcode=""GD048"" description=""Small GD-48"" groups=""A1;A2"" zones=""1001"" outputs=""1001"" />
     </galaxymodels>
-  </GalaxyModelConfigurations>
-</configuration>");
+  </GalaxyModelConfigurations>"));
             try
             {
                 var models = (IList<IGalaxyModel>)Support.CallInternal(builder, "GetModels");
@@ -107,7 +118,7 @@ namespace GalaxyMonitor.Tests
             }
             finally
             {
-                File.Delete(path);
+                File.WriteAllText(path, hostConfig);
             }
             Assert.Null(Support.CallInternal(builder, "GetModels"));
         }

@@ -34,8 +34,8 @@ namespace GalaxyMonitor.Tests
     }
 
     /// <summary>
-    /// The host's part, done once (the definition's Init may run only once per process):
-    /// definition Init, then Init of every item node's manager.
+    /// The host's part, done once per process: definition Init, then Init of every item node's
+    /// manager.
     /// </summary>
     public sealed class PluginFixture : IDisposable
     {

@@ -336,6 +336,15 @@ namespace GalaxyMonitor.Properties {
         }
         
         /// <summary>
+        ///   Busca una cadena traducida similar a Es obligatorio indicar un puerto serie..
+        /// </summary>
+        internal static string MSG_PortNameRequired {
+            get {
+                return ResourceManager.GetString("MSG_PortNameRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Busca una cadena traducida similar a Es obligatorio indicar el tiempo de espera de operación en milisegundos del protocolo del panel..
         /// </summary>
         internal static string MSG_ReadTimeOutRequired {

@@ -77,7 +77,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 		/// </summary>
 		public override void Close()
 		{
-
+			EnvironmentManager.Instance.UnRegisterReceiver(_receiverTriggerCommand);
 		}
 
 		public override System.Windows.Forms.UserControl GenerateDetailUserControl()

@@ -81,7 +81,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         private int _maxItems;
 
         /// <summary>
-        /// Token from RegisterReceiver. Close does not unregister it.
+        /// Token from RegisterReceiver. Close unregisters it.
         /// </summary>
         private object _receiverTriggerCommand;
         private MessageCommunication _messageCommunication;
@@ -123,6 +123,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         /// </summary>
         public override void Close()
         {
+            EnvironmentManager.Instance.UnRegisterReceiver(_receiverTriggerCommand);
         }
 
         #region User control generation

@@ -79,6 +79,14 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             _messageCommunication = MessageCommunicationManager.Get(EnvironmentManager.Instance.MasterSite.ServerId);
         }
 
+        /// <summary>
+        /// Called when the plug-in is closing. Unregisters the receiver that Init registered.
+        /// </summary>
+        public override void Close()
+        {
+            EnvironmentManager.Instance.UnRegisterReceiver(_receiverTriggerCommand);
+        }
+
         #region User control generation
         /// <summary>
         /// Generate the user control that is used to display details about a selected item in Management Client.

@@ -40,6 +40,11 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             _messageCommunication = MessageCommunicationManager.Get(EnvironmentManager.Instance.MasterSite.ServerId);
         }
 
+        public override void Close()
+        {
+            EnvironmentManager.Instance.UnRegisterReceiver(_receiverTriggerCommand);
+        }
+
         public override UserControl GenerateDetailUserControl()
         {
             _userControl = new GalaxyMonitorZoneUserControl();

@@ -74,9 +74,10 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
 
             // Combo values Comm. Modules
+            cboCommModule.SelectedIndexChanged -= cboCommModule_SelectedIndexChanged;
             cboCommModule.SelectedIndexChanged += cboCommModule_SelectedIndexChanged; // Show/ocultate RS232 and Ethernet settings on selection
-            // The selection handler is attached just above, before the items are added, so setting
-            // SelectedItem below also shows the matching Ethernet or RS232 box.
+            // The selection handler is attached just above, once, before the items are added, so
+            // setting SelectedItem below also shows the matching Ethernet or RS232 box.
             cboCommModule.Items.Clear();
             cboCommModule.Items.Add(CommunicationModuleType.Ethernet.ToString());
             cboCommModule.Items.Add(CommunicationModuleType.RS232.ToString());
@@ -301,7 +302,8 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 
         /// <summary>
         /// Only checks that required fields are non-empty, stopping at the first failure; formats
-        /// and ranges are not checked here. Ports and PIN are not required.
+        /// and ranges are not checked here. For RS232 a serial port must be selected; the TCP ports
+        /// and the PIN are not required.
         /// </summary>
         internal bool ConfigurationIsValid(out string message)
         {
@@ -328,6 +330,11 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             }
             else if (SelectedCommModule == CommunicationModuleType.RS232)
             {
+                if (cboRS232_Portname.SelectedItem == null)
+                {
+                    message = UIMessagesAndLabels.MSG_PortNameRequired;
+                    return false;
+                }
                 if (string.IsNullOrEmpty(txtRS232_BaudRate.Text))
                 {
                     message = UIMessagesAndLabels.MSG_BaudRateRequeried;

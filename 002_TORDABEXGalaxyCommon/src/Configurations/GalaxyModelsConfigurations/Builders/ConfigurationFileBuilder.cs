@@ -12,9 +12,8 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.Build
     {
         internal static IList<IGalaxyModel> GetModels()
         {
-            // The configuration is opened by this assembly's location, so it comes from the host
-            // executable's config file and not from a library config.
-            var myConfig = ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location);
+            // The configuration is the host executable's config file, not this library's own.
+            var myConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             GalaxyModelConfigurations _section = myConfig.GetSection("GalaxyModelConfigurations") as GalaxyModelConfigurations;
 
             if (_section != null)
