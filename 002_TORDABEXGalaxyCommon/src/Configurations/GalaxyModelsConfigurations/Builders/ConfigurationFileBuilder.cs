@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
-using System.Reflection;
 
 namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.Builders
 {
