@@ -284,18 +284,18 @@ namespace TORDABEX.SIA
             }
             // The last '/' segment holds the event code and then the zone, of up to four
             // characters. For "BA0012", EventCode is "BA" and ZoneNumber is "0012".
-            string[] list = DataAsString.Split('/');
-            string last = list[list.Length - 1];
-            if (last.Length < 2)
+            string[] segments = DataAsString.Split('/');
+            string lastSegment = segments[segments.Length - 1];
+            if (lastSegment.Length < 2)
             {
                 errorMessage = "The last segment of the data has no event code";
                 return false;
             }
-            EventCode = last.Substring(0, 2);
+            EventCode = lastSegment.Substring(0, 2);
             EventType= SIAEvents.GetEventType(EventCode);
-            if (last.Length > 2)
+            if (lastSegment.Length > 2)
             {
-                ZoneNumber = last.Substring(2, Math.Min(4, last.Length - 2));
+                ZoneNumber = lastSegment.Substring(2, Math.Min(4, lastSegment.Length - 2));
             }
             errorMessage = "";
 
@@ -346,9 +346,9 @@ namespace TORDABEX.SIA
 
         private bool GetDataFromRawMessage(int position, out string data)
         {
-            byte[] aux;
-            bool toReturn = GetDataFromRawMessage(position, out aux);
-            data = Encoding.ASCII.GetString(aux);
+            byte[] bytes;
+            bool toReturn = GetDataFromRawMessage(position, out bytes);
+            data = Encoding.ASCII.GetString(bytes);
 
             return toReturn;
         }

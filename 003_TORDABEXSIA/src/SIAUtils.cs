@@ -42,15 +42,15 @@ namespace TORDABEX.SIA
                 return new byte[] { };
             }
             List<byte> list = new List<byte>();
-            bool boo = false;
+            bool splitterFound = false;
             for (int i = 0; i < bytes.Length; i++)
             {
                 byte b = bytes[i];
-                if (!boo && b == splitter)
+                if (!splitterFound && b == splitter)
                 {
-                    boo = true;
+                    splitterFound = true;
                 }
-                else if (boo)
+                else if (splitterFound)
                 {
                     list.Add(b);
                 }
