@@ -59,7 +59,7 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
                 if (typeOfExpander == 0) //Local inputs
                 { 
                     // Local inputs: id "0023" gives 2*8+3 = 19.
-                    zoneNumber = (busExpander * 8) + zoneExpander;  
+                    zoneNumber = (busExpander * GalaxyConstants.ZONES_PER_EXPANDER) + zoneExpander;  
                     return true;
                 }
                 else if (typeOfExpander == 1 && busExpander == 0) // Exp0 => Local expansor
@@ -68,13 +68,13 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
                 }
                 else if (typeOfExpander == 1 && busExpander == 1 && switchRIO == false) // Exp1 => Local expansor
                 {
-                    zoneNumber = (busExpander * 8) + zoneExpander; //Relative numbering (post message 1)
+                    zoneNumber = (busExpander * GalaxyConstants.ZONES_PER_EXPANDER) + zoneExpander; //Relative numbering (post message 1)
                 }
                 else
                 {
                     // Each type after the first skips 16 expanders plus 2 extra ones. For example,
                     // "2053" gives ((1*16)+2)*8 + 5*8 + 3 = 187.
-                    zoneNumber = (((typeOfExpander-1)*GalaxyConstants.EXPANDER_IN_BUS)+2)*8 + busExpander * 8 + zoneExpander;
+                    zoneNumber = (((typeOfExpander-1)*GalaxyConstants.EXPANDER_IN_BUS)+GalaxyConstants.EXTRA_EXPANDERS_BUS1RIO)*GalaxyConstants.ZONES_PER_EXPANDER + busExpander * GalaxyConstants.ZONES_PER_EXPANDER + zoneExpander;
                 }
                 return true;
             }
@@ -97,13 +97,13 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
 
                 if (busExpander <= 1)
                 {
-                    zoneNumber = busExpander * 8 + zoneExpander;  //local and Exp0 -> 8 inputs by expander
+                    zoneNumber = busExpander * GalaxyConstants.ZONES_PER_EXPANDER + zoneExpander;  //local and Exp0 -> 8 inputs by expander
                 }
                 else
                 {
                     // Bus addresses 2 and up are shifted by 16. For example, "0034" gives 16 + 3*8
                     // + 4 = 44.
-                    zoneNumber = GalaxyConstants.ZONES_PER_EXPANDER * 2 + busExpander * 8 + zoneExpander; //other expanders -> 8 inputs by expander
+                    zoneNumber = GalaxyConstants.ZONES_PER_EXPANDER * 2 + busExpander * GalaxyConstants.ZONES_PER_EXPANDER + zoneExpander; //other expanders -> 8 inputs by expander
                 }
                 return true;
             }
@@ -157,12 +157,12 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
                 }
                 else if (typeOfExpander == 1 && busExpander == 1 && switchRIO == false) // Exp1 => Local expansor
                 {
-                    outputNumber = (busExpander * 4) + outputExpander;
+                    outputNumber = (busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER) + outputExpander;
                 }
                 else
                 {
                     // For example, "2051" gives ((16+2)*4) + 5*4 + 1 = 93.
-                    outputNumber = (((typeOfExpander - 1) * GalaxyConstants.EXPANDER_IN_BUS) + 2) * GalaxyConstants.OUTPUTS_PER_EXPANDER + busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER + outputExpander;
+                    outputNumber = (((typeOfExpander - 1) * GalaxyConstants.EXPANDER_IN_BUS) + GalaxyConstants.EXTRA_EXPANDERS_BUS1RIO) * GalaxyConstants.OUTPUTS_PER_EXPANDER + busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER + outputExpander;
                 }
                 return true;
             }
@@ -181,13 +181,13 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations
 
                 if (busExpander <= 1)
                 {
-                    outputNumber = busExpander * 4 + outputExpander;  //local and Exp0 -> 4 outputs by expander
+                    outputNumber = busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER + outputExpander;  //local and Exp0 -> 4 outputs by expander
                 }
                 else
                 {
                     // Bus addresses 2 and up are shifted by 8. For example, "0032" gives 8 + 12 +
                     // 2 = 22.
-                    outputNumber = GalaxyConstants.OUTPUTS_PER_EXPANDER * 2 + busExpander * 4 + outputExpander; //other expanders -> 4 outputs by expander
+                    outputNumber = GalaxyConstants.OUTPUTS_PER_EXPANDER * 2 + busExpander * GalaxyConstants.OUTPUTS_PER_EXPANDER + outputExpander; //other expanders -> 4 outputs by expander
                 }
                 return true;
             }
