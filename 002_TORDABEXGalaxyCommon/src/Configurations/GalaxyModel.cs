@@ -71,8 +71,8 @@ namespace TORDABEX.Galaxy.Common.Configurations
         /// </summary>
         public List<string> GetGroups()
         {
-            int groupFirstLetterStart = "A"[0];
-            int groupFirstLetterFinal = "D"[0];
+            int groupFirstLetterStart = 'A';
+            int groupFirstLetterFinal = 'D';
 
             int groupSecondDigitStart = 1;
             int groupSecondDigitFinal = 8;
@@ -159,13 +159,13 @@ namespace TORDABEX.Galaxy.Common.Configurations
         /// Counts up to max in first-digit, middle, last-digit order. Each bound also checks i, so
         /// a max above the pattern's capacity just ends at the last possible number.
         /// </summary>
-        private List<string> GetItems(int initialFirtsDigit, int finalFirstDigit,
+        private List<string> GetItems(int initialFirstDigit, int finalFirstDigit,
                                         int initialSecondAndThirdDigits, int finalSecondAndThirdDigits,
                                         int initialFourthDigit, int finalFourthDigit, int max)
         {
             List<string> output = new List<string>();
 
-            for (int i = 0, first = initialFirtsDigit;
+            for (int i = 0, first = initialFirstDigit;
                     i < max && first <= finalFirstDigit;
                     first++)
             {
@@ -177,9 +177,9 @@ namespace TORDABEX.Galaxy.Common.Configurations
                             i < max && r <= finalFourthDigit;
                             i++, r++)
                     {
-                        string group = first.ToString() + j.ToString("00") + r.ToString();
+                        string id = first.ToString() + j.ToString("00") + r.ToString();
 
-                        output.Add(group);
+                        output.Add(id);
                     }
                 }
             }

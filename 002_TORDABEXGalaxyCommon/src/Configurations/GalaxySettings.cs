@@ -166,49 +166,49 @@ namespace TORDABEX.Galaxy.Common.Configurations
         /// KeyNotFoundException, and a bad number or enum text throws FormatException or
         /// ArgumentException.
         /// </summary>
-        public static GalaxySettings From(Dictionary<string, string> dic)
+        public static GalaxySettings From(Dictionary<string, string> properties)
         {
             GalaxySettings settings = new GalaxySettings();
 
             // Only the fields of the chosen module are read. The other module's fields stay at
             // their defaults.
-            settings.CommunicationModuleType = (CommunicationModuleType)Enum.Parse(typeof(CommunicationModuleType), dic[GalaxyItemPropertiesKeys.CommunicationModule.ToString()]);
+            settings.CommunicationModuleType = (CommunicationModuleType)Enum.Parse(typeof(CommunicationModuleType), properties[GalaxyItemPropertiesKeys.CommunicationModule.ToString()]);
 
             if (settings.CommunicationModuleType == CommunicationModuleType.Ethernet)
             {
-                settings.Ethernet_GalaxyIP = dic[GalaxyItemPropertiesKeys.Ethernet_GalaxyIP.ToString()];
-                settings.Ethernet_ClientPort = int.Parse(dic[GalaxyItemPropertiesKeys.Ethernet_ClientPort.ToString()]);
-                settings.Ethernet_ListenerPort = int.Parse(dic[GalaxyItemPropertiesKeys.Ethernet_ListenerPort.ToString()]);
+                settings.Ethernet_GalaxyIP = properties[GalaxyItemPropertiesKeys.Ethernet_GalaxyIP.ToString()];
+                settings.Ethernet_ClientPort = int.Parse(properties[GalaxyItemPropertiesKeys.Ethernet_ClientPort.ToString()]);
+                settings.Ethernet_ListenerPort = int.Parse(properties[GalaxyItemPropertiesKeys.Ethernet_ListenerPort.ToString()]);
             }
             else if (settings.CommunicationModuleType == CommunicationModuleType.RS232)
             {
-                settings.RS232_PortName = dic[GalaxyItemPropertiesKeys.RS232_PortName.ToString()];
-                settings.RS232_BaudRate = int.Parse(dic[GalaxyItemPropertiesKeys.RS232_BaudRate.ToString()]);
-                settings.RS232_Parity = (Parity)Enum.Parse(typeof(Parity), dic[GalaxyItemPropertiesKeys.RS232_Parity.ToString()]);
-                settings.RS232_Databits = int.Parse(dic[GalaxyItemPropertiesKeys.RS232_DataBits.ToString()]);
-                settings.RS232_StopBits = (StopBits)Enum.Parse(typeof(StopBits), dic[GalaxyItemPropertiesKeys.RS232_StopBits.ToString()]);
-                settings.RS232_Handshake = (Handshake)Enum.Parse(typeof(Handshake), dic[GalaxyItemPropertiesKeys.RS232_Handshake.ToString()]);
-                settings.RS232_ReadTimeout = int.Parse(dic[GalaxyItemPropertiesKeys.RS232_ReadTimeout.ToString()]);
-                settings.RS232_WriteTimeout = int.Parse(dic[GalaxyItemPropertiesKeys.RS232_WriteTimeout.ToString()]);
+                settings.RS232_PortName = properties[GalaxyItemPropertiesKeys.RS232_PortName.ToString()];
+                settings.RS232_BaudRate = int.Parse(properties[GalaxyItemPropertiesKeys.RS232_BaudRate.ToString()]);
+                settings.RS232_Parity = (Parity)Enum.Parse(typeof(Parity), properties[GalaxyItemPropertiesKeys.RS232_Parity.ToString()]);
+                settings.RS232_Databits = int.Parse(properties[GalaxyItemPropertiesKeys.RS232_DataBits.ToString()]);
+                settings.RS232_StopBits = (StopBits)Enum.Parse(typeof(StopBits), properties[GalaxyItemPropertiesKeys.RS232_StopBits.ToString()]);
+                settings.RS232_Handshake = (Handshake)Enum.Parse(typeof(Handshake), properties[GalaxyItemPropertiesKeys.RS232_Handshake.ToString()]);
+                settings.RS232_ReadTimeout = int.Parse(properties[GalaxyItemPropertiesKeys.RS232_ReadTimeout.ToString()]);
+                settings.RS232_WriteTimeout = int.Parse(properties[GalaxyItemPropertiesKeys.RS232_WriteTimeout.ToString()]);
             }
             else
             {
                 throw new NotImplementedException();
             }
 
-            settings.ProtocolPIN = dic[GalaxyItemPropertiesKeys.ProtocolPin.ToString()];
+            settings.ProtocolPIN = properties[GalaxyItemPropertiesKeys.ProtocolPin.ToString()];
 
             // Only DevMode_TimeOutToCheckRS232Handshake falls back to Default. The other custom
             // and dev-mode values stay at type defaults here.
-            settings.ModelCode = (GalaxyModelsConfigurations.GalaxyModelCodes)Enum.Parse(typeof(GalaxyModelsConfigurations.GalaxyModelCodes), dic[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()]);
+            settings.ModelCode = (GalaxyModelsConfigurations.GalaxyModelCodes)Enum.Parse(typeof(GalaxyModelsConfigurations.GalaxyModelCodes), properties[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()]);
 
-            if (!dic.ContainsKey(GalaxyItemPropertiesKeys.DevMode_TimeOutToCheckRS232Handshake.ToString()))
+            if (!properties.ContainsKey(GalaxyItemPropertiesKeys.DevMode_TimeOutToCheckRS232Handshake.ToString()))
             {
                 settings.DevMode_TimeOutToCheckRS232Handshake = GalaxySettings.Default.DevMode_TimeOutToCheckRS232Handshake;
             }
             else
             {
-                settings.DevMode_TimeOutToCheckRS232Handshake = int.Parse(dic[GalaxyItemPropertiesKeys.DevMode_TimeOutToCheckRS232Handshake.ToString()]);
+                settings.DevMode_TimeOutToCheckRS232Handshake = int.Parse(properties[GalaxyItemPropertiesKeys.DevMode_TimeOutToCheckRS232Handshake.ToString()]);
             }
 
             return settings;

@@ -22,11 +22,11 @@ namespace TORDABEX.Galaxy.Common.Definitions
             {
                 // The name is checked first because indexing the settings with an unknown name
                 // throws.
-                SettingsProperty[] _Properties = new SettingsProperty[CommonSettings.Default.Properties.Count];
-                CommonSettings.Default.Properties.CopyTo(_Properties, 0);
-                var settingProps =  _Properties.Select(s => s.Name);
+                SettingsProperty[] properties = new SettingsProperty[CommonSettings.Default.Properties.Count];
+                CommonSettings.Default.Properties.CopyTo(properties, 0);
+                var settingNames =  properties.Select(s => s.Name);
                 
-                if (!settingProps.Contains(eventConfigName))
+                if (!settingNames.Contains(eventConfigName))
                 {
                     return GalaxySettings.Default.DevMode_AddNotFoundEventByDefault;
                 }
@@ -76,12 +76,12 @@ namespace TORDABEX.Galaxy.Common.Definitions
         {
             // Pads the numeric event value to 12 digits for the last group, so value 12 gives
             // 6a1af100-0000-0000-2222-000000000012. A negative value does not parse as a Guid.
-            return new Guid($"6a1af100-0000-0000-2222-{((int)eventType).ToString($"{"000000000000"}")}");
+            return new Guid($"6a1af100-0000-0000-2222-{((int)eventType).ToString("000000000000")}");
         }
 
-        public static List<Guid> GetSourceKinds(SIAEvents.EventTypes messageId)
+        public static List<Guid> GetSourceKinds(SIAEvents.EventTypes eventType)
         {
-            int eventNumber = (int)messageId;
+            int eventNumber = (int)eventType;
             // Only event values 1 to 81 map to source kinds; any other value throws
             // ApplicationException.
             if (eventNumber >= 1 && eventNumber <= 81)
@@ -89,7 +89,7 @@ namespace TORDABEX.Galaxy.Common.Definitions
                 return new List<Guid>() { GalaxyMonitorCommonDefinitions.GalaxyMonitorKind, GalaxyMonitorCommonDefinitions.GalaxyMonitorGroupKind, GalaxyMonitorCommonDefinitions.GalaxyMonitorZoneKind };
             }
 
-            throw new ApplicationException($"Pending to add event '{messageId.ToString()}' to configuration");
+            throw new ApplicationException($"Pending to add event '{eventType.ToString()}' to configuration");
         }
     }
 }

@@ -13,11 +13,11 @@ namespace TORDABEX.Galaxy.Common.Configurations.GalaxyModelsConfigurations.Build
         {
             // The configuration is the host executable's config file, not this library's own.
             var myConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            GalaxyModelConfigurations _section = myConfig.GetSection("GalaxyModelConfigurations") as GalaxyModelConfigurations;
+            GalaxyModelConfigurations section = myConfig.GetSection("GalaxyModelConfigurations") as GalaxyModelConfigurations;
 
-            if (_section != null)
+            if (section != null)
             {
-                return _section.Models.OfType<IGalaxyModel>().ToList();
+                return section.Models.OfType<IGalaxyModel>().ToList();
             }
             // A null result makes GalaxyModel.GetModels fall back to the built-in definitions.
             return null;
