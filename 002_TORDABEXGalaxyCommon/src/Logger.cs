@@ -44,9 +44,9 @@ namespace TORDABEX.Galaxy.Common
         const int MAX_CHARACTERS_ALLOWED_IN_EVENTLOG = 32765;
 
         static bool _logInMilestone = true;
-        static bool _logInEventViewver = false;
+        static bool _logInEventViewer = false;
         public static bool LogInMilestone { get => _logInMilestone; set => _logInMilestone = value; }
-        public static bool LogInEventViewer { get => _logInEventViewver; set => _logInEventViewver = value; }
+        public static bool LogInEventViewer { get => _logInEventViewer; set => _logInEventViewer = value; }
 
         /// <summary>
         /// Cached per source name, so each event source is registered and opened only once.
@@ -64,8 +64,7 @@ namespace TORDABEX.Galaxy.Common
         {
             foreach (LoggerDefinitions.LogSources item in Enum.GetValues(typeof(LoggerDefinitions.LogSources)))
             {
-                log4net.ILog logger = log4net.LogManager.GetLogger(item.ToString());
-                log4netLogs[item] = logger;
+                log4netLogs[item] = log4net.LogManager.GetLogger(item.ToString());
             }
 
             // Reads the log4net settings from the application configuration file.
@@ -100,8 +99,7 @@ namespace TORDABEX.Galaxy.Common
         {
             if (!log4netLogs.ContainsKey(source))
             {
-                log4net.ILog logger = log4net.LogManager.GetLogger(source.ToString());
-                log4netLogs.Add(source, logger);
+                log4netLogs.Add(source, log4net.LogManager.GetLogger(source.ToString()));
             }
             return log4netLogs[source];
         }
@@ -179,7 +177,7 @@ namespace TORDABEX.Galaxy.Common
                 LogException(LoggerDefinitions.LogSources.GalaxyLogger, $"Error in LogInfo(source={source},message{message})", ex);
             }
 
-            if (_logInEventViewver) //Solo registramos en Eventviewer si así lo se indica
+            if (_logInEventViewer) //Solo registramos en Eventviewer si así lo se indica
             {
                 try
                 {
@@ -229,7 +227,7 @@ namespace TORDABEX.Galaxy.Common
                 LogException(LoggerDefinitions.LogSources.GalaxyLogger, $"Error in LogInfo(source={source},message{message})", ex);
             }
 
-            if (_logInEventViewver) //Solo registramos en Eventviewer si así lo se indica
+            if (_logInEventViewer) //Solo registramos en Eventviewer si así lo se indica
             {
                 try
                 {
@@ -282,7 +280,7 @@ namespace TORDABEX.Galaxy.Common
             }
             catch (Exception) { }
 
-            if (_logInEventViewver) //Solo registramos en Eventviewer si así lo se indica
+            if (_logInEventViewer) //Solo registramos en Eventviewer si así lo se indica
             {
                 try
                 {
