@@ -202,25 +202,25 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 var triggeredItem = GetItem(destination);
                 // The galaxy id comes from the parent item. The group id is read from
                 // GroupZoneOutputId, the key the saver stores the checked id under for every kind.
-                var galaxyName = triggeredItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
-                var id = triggeredItem.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
+                var galaxyId = triggeredItem.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
+                var groupId = triggeredItem.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
                 // If Data is not a string this gives null. Enum.Parse then throws on null or an
                 // unknown name, and the inner catch logs it with the galaxy and group context.
-                var dataStr = message.Data as String;
+                var groupCommand = message.Data as String;
                 try
                 {
-                    var command = (GroupCommands)Enum.Parse(typeof(GroupCommands), dataStr);
+                    var command = (GroupCommands)Enum.Parse(typeof(GroupCommands), groupCommand);
                     string errorMessage;
                     if (PluginUtils.ValidatePermissions_ForPanelOrGroup(triggeredItem, false, sender.ObjectIdString, command, "GALAXY_GROUP_SET", "GALAXY_GROUP_UNSET", out errorMessage))
                     {
                         CommandState commandState;
-                        GalaxiesManager.Instance.SendCommandToGroup(galaxyName, command, out  commandState, id);
+                        GalaxiesManager.Instance.SendCommandToGroup(galaxyId, command, out  commandState, groupId);
                     }
                     else
                     {
                         // On refusal the command is not sent. The galaxy receives an access-denied
                         // message and the error is logged at info level.
-                        PluginUtils.SendMessage(_messageCommunication, galaxyName, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, dataStr, errorMessage, Background.RequestResponseMessageType.AccessDenied);
+                        PluginUtils.SendMessage(_messageCommunication, galaxyId, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, groupCommand, errorMessage, Background.RequestResponseMessageType.AccessDenied);
                         Logger.LogInfo(LoggerDefinitions.LogSources.MilestonePlugin_Admin, errorMessage);
                     }
                 }
@@ -228,13 +228,13 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 {
                     Logger.LogException(
                         LoggerDefinitions.LogSources.MilestonePlugin_Admin,
-                        "Error requesting status for galaxy " + galaxyName + ",group " + id + ", command " + dataStr,
+                        "Error requesting status for galaxy " + galaxyId + ",group " + groupId + ", command " + groupCommand,
                         error);
                 }
             }
             catch (Exception error)
             {
-                // Catches failures that happen before the galaxy name and id are known, such as a
+                // Catches failures that happen before the galaxy id and group id are known, such as a
                 // failed item or parent lookup.
                 Logger.LogException(LoggerDefinitions.LogSources.MilestonePlugin_Admin, error);
             }

@@ -354,15 +354,15 @@ namespace GalaxyMonitor.Admin.ItemsManagement
             System.Collections.ObjectModel.Collection<EventType> eventTypes = new System.Collections.ObjectModel.Collection<EventType>();
 
             // Each type's message text is the enum name, and its default source kind is Hardware.
-            foreach (EventTypes iniEventType in GalaxyEventTypes.GetEventsToSend())
+            foreach (EventTypes eventType in GalaxyEventTypes.GetEventsToSend())
             {
                 eventTypes.Add(new EventType()
                 {
                     GroupID = GalaxyMonitorDefinition.EventGroupId,
-                    ID = GalaxyEventTypes.GetGuidId(iniEventType),
-                    Message = iniEventType.ToString(),
+                    ID = GalaxyEventTypes.GetGuidId(eventType),
+                    Message = eventType.ToString(),
                     DefaultSourceKind = Kind.Hardware,
-                    SourceKinds = GalaxyEventTypes.GetSourceKinds(iniEventType)
+                    SourceKinds = GalaxyEventTypes.GetSourceKinds(eventType)
                 });
             }
 
@@ -406,21 +406,21 @@ namespace GalaxyMonitor.Admin.ItemsManagement
         #region Handle TriggerCommand from client
 
         /// <summary>
-        /// This dictionary is static and shared by all instances, but nothing shown here reads it
-        /// or writes to it.
+        /// This dictionary is static and shared by all instances, but nothing reads it or writes
+        /// to it.
         /// </summary>
         static readonly Dictionary<string, System.Threading.Tasks.Task> _updateStatusIsInProgress = new Dictionary<string, System.Threading.Tasks.Task>();
         private object TriggerCommand_MessageReceiver(VideoOS.Platform.Messaging.Message message, FQID destination, FQID sender)
         {
             // All item managers receive every TriggerCommand, so checking the destination kind
-            // keeps this one to group commands.
-            if (destination.Kind != _kind) // Is this message meant for a Galaxy Monitor Group?
+            // keeps this one to panel commands.
+            if (destination.Kind != _kind) // Is this message meant for a Galaxy Monitor panel?
                 return null;
 
             try
             {   //is for a galaxy
-                Item GalaxyGroupItem = GetItem(destination);
-                string galaxyId = GalaxyGroupItem.GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
+                Item galaxyItem = GetItem(destination);
+                string galaxyId = galaxyItem.GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
                 // The message data must be a GroupCommands name. If it is null or not a valid
                 // name, Enum.Parse throws, and the inner catch logs it.
                 string groupCommand = message.Data as string;
@@ -432,7 +432,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     string accessMessage;
                     // The sender's ObjectIdString is passed as the user SID. Set-type commands
                     // need GALAXY_SET and unset-type commands need GALAXY_UNSET.
-                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(GalaxyGroupItem, true, sender.ObjectIdString, GalaxyCommand, "GALAXY_SET", "GALAXY_UNSET", out accessMessage))
+                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(galaxyItem, true, sender.ObjectIdString, GalaxyCommand, "GALAXY_SET", "GALAXY_UNSET", out accessMessage))
                     {
                         CommandState responseState;
                         // The response state is not used, so the outcome of the command is not

@@ -28,7 +28,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 		public int Percentage
 		{
 			// Float division, truncated. Step 3 of 10 gives 30, and step 10 of 10 gives 100.
-			get { return (int)((float)Step / (float)TotalSteps * 100f); }
+			get { return (int)((float)Step / TotalSteps * 100f); }
 		}
 
 		public string Message { get; set; }
@@ -235,12 +235,12 @@ namespace GalaxyMonitor.Admin.ItemsManagement
 
 		private void SaveItemChilds(Guid parentObjectId, IEnumerable<String> names, List<Item> existingItems, Guid kind, Guid iconKey, BackgroundWorker worker)
 		{
-			// This name list is fixed before the loop, so a name that appears twice in names
+			// This id list is fixed before the loop, so a name that appears twice in names
 			// creates two items.
-			var existingItemNames = existingItems.Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId));
+			var existingItemIds = existingItems.Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId));
 			foreach (var checkedItemName in names)
 			{
-				if (!existingItemNames.Contains(checkedItemName)) // save new monitor item
+				if (!existingItemIds.Contains(checkedItemName)) // save new monitor item
 				{
 					Guid objectId = Guid.NewGuid();
 					var newConfigurationItem = new Item(EnvironmentManager.Instance.MasterSite.ServerId, parentObjectId, objectId, checkedItemName, FolderType.No, kind);

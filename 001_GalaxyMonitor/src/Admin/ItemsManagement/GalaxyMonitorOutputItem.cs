@@ -275,14 +275,14 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 {
                     // The data must be an OuputCommands name. If it is not, Enum.Parse throws, and
                     // the inner catch logs it with the output id.
-                    OuputCommands OutputCommand = (OuputCommands)Enum.Parse(typeof(OuputCommands), outputCommand);
+                    OuputCommands command = (OuputCommands)Enum.Parse(typeof(OuputCommands), outputCommand);
 
                     string accessMessage;
-                    if(PluginUtils.ValidatePermissions_ForOutput(OutputItem, sender.ObjectIdString, OutputCommand, out accessMessage))
+                    if(PluginUtils.ValidatePermissions_ForOutput(OutputItem, sender.ObjectIdString, command, out accessMessage))
                     {
                         bool hasCommandResponse;
                         CommandState commandResponseState;
-                        hasCommandResponse = GalaxiesManager.Instance.SendCommandToOutput(galaxyId, OutputCommand, outputId, out commandResponseState);
+                        hasCommandResponse = GalaxiesManager.Instance.SendCommandToOutput(galaxyId, command, outputId, out commandResponseState);
 
                         // When this setting is on, the icon comes from the panel's reported output
                         // state. It is only updated if the command got a response and the status
@@ -303,9 +303,9 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                         else
                         {
                             // No status query after command change
-                            if (OutputCommand == OuputCommands.On)
+                            if (command == OuputCommands.On)
                                 OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.On);
-                            else if (OutputCommand == OuputCommands.Off)
+                            else if (command == OuputCommands.Off)
                                 OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.Off);
                             else
                                 OutputItem.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(OuputStates.Unknown);

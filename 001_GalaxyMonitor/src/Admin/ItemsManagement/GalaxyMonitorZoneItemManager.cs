@@ -181,32 +181,32 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 // parent throws here and only the outer catch logs it, without galaxy or zone
                 // detail.
                 var zone = GetItem(destination);
-                var galaxyName = zone.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
+                var galaxyId = zone.GetParent().GetProperty(GalaxyItemPropertiesKeys.GalaxyId);
 
                 var command = message.Data as string;
-                var zoneNumber = zone.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
+                var zoneId = zone.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId);
                 var zoneType = zone.GetProperty<ZoneType>(GalaxyItemPropertiesKeys.ZoneType);
 
                 try
                 {
                     // Enum.Parse throws on a null or unknown command string; the inner catch logs
                     // it with the galaxy, zone and command, and nothing is sent to the panel.
-                    var zoneCommands = (SIACommands.ZoneCommands) Enum.Parse(typeof (SIACommands.ZoneCommands), command);
+                    var zoneCommand = (SIACommands.ZoneCommands) Enum.Parse(typeof (SIACommands.ZoneCommands), command);
                     string accessDeniedMessage;
 
                     // The sender's ObjectIdString is checked against this zone and the parsed
                     // command. On refusal the reason comes back in accessDeniedMessage for the
                     // reply and the log.
-                    if (PluginUtils.ValidatePermissions_ForZone(zone, sender.ObjectIdString, zoneCommands, out accessDeniedMessage))
+                    if (PluginUtils.ValidatePermissions_ForZone(zone, sender.ObjectIdString, zoneCommand, out accessDeniedMessage))
                     {
                         SIACommands.CommandState state;
-                        GalaxiesManager.Instance.SendCommandToZone(galaxyName, zoneCommands, zoneNumber, out state);
+                        GalaxiesManager.Instance.SendCommandToZone(galaxyId, zoneCommand, zoneId, out state);
 
                         SIACommands.ZoneStates_OpenClose zoneState_openClose = default(SIACommands.ZoneStates_OpenClose);
                         SIACommands.ZoneStates_OmitUnomit zoneState_omitUnomit = default(SIACommands.ZoneStates_OmitUnomit);
                         // The zone state is read back after sending rather than derived from the
                         // command, so the map icon follows what the panel reports.
-                        GalaxiesManager.Instance.GetStatusOfZone(galaxyName, zoneNumber, ref zoneState_openClose, ref zoneState_omitUnomit);
+                        GalaxiesManager.Instance.GetStatusOfZone(galaxyId, zoneId, ref zoneState_openClose, ref zoneState_omitUnomit);
                         zone.MapIconKey = GalaxyMonitorCommonDefinitions.Icons.GetIconKey(zoneState_omitUnomit, zoneState_openClose, zoneType);
                         // Notifies the event server so the changed MapIconKey reaches clients
                         // showing this zone.
@@ -215,14 +215,14 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     else
                     {
                         // A denied command is reported to the sender over the master site's
-                        // message communication, carrying galaxy name, command and reason.
-                        PluginUtils.SendMessage(_messageCommunication, galaxyName, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, command, accessDeniedMessage, Background.RequestResponseMessageType.AccessDenied);
+                        // message communication, carrying galaxy id, command and reason.
+                        PluginUtils.SendMessage(_messageCommunication, galaxyId, GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied, command, accessDeniedMessage, Background.RequestResponseMessageType.AccessDenied);
                         Logger.LogInfo(LoggerDefinitions.LogSources.GalaxiesManager, accessDeniedMessage);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(LoggerDefinitions.LogSources.GalaxiesManager, "Error requesting status for galaxy " + galaxyName + ", zone " + zoneNumber + ", command " + command, ex);
+                    Logger.LogException(LoggerDefinitions.LogSources.GalaxiesManager, "Error requesting status for galaxy " + galaxyId + ", zone " + zoneId + ", command " + command, ex);
                 }
             }
             catch (Exception ex)

@@ -140,8 +140,8 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             cboModels.DisplayMember = "Description";
             // An item with no stored model code is shown as Generic. A stored code for which
             // GetModel returns null aborts the fill at the throw below.
-            IGalaxyModel selectedmodel = GalaxyModel.GetModel(item.GetProperty(GalaxyItemPropertiesKeys.GalaxyModelCode, GalaxyModelCodes.Generic.ToString()));
-            if (selectedmodel == null)
+            IGalaxyModel selectedModel = GalaxyModel.GetModel(item.GetProperty(GalaxyItemPropertiesKeys.GalaxyModelCode, GalaxyModelCodes.Generic.ToString()));
+            if (selectedModel == null)
             {
                 throw new ArgumentException("Error getting Galaxy model", GalaxyItemPropertiesKeys.GalaxyModelCode.ToString());
             }
@@ -150,14 +150,13 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             // FindString selects the first description that starts with the text, ignoring case,
             // so a description that is a prefix of an earlier one selects the earlier entry. A
             // result of -1 leaves nothing selected.
-            int selIndex = cboModels.FindString(selectedmodel.Description);
-            cboModels.SelectedIndex = selIndex;
+            cboModels.SelectedIndex = cboModels.FindString(selectedModel.Description);
 
 
             // Order matters here: saved check states are applied first and only then is the model
             // handler attached. That way setting the initial selection neither rebuilds the lists
             // unchecked nor raises ConfigurationChangedByUser.
-            FillContentChilds(item, selectedmodel);
+            FillContentChilds(item, selectedModel);
             cboModels.SelectedIndexChanged += cboModels_SelectedIndexChanged;
 
 
@@ -172,17 +171,17 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
         /// of the matching kind has that GroupZoneOutputId, and children whose ID the model does not list
         /// are not shown.
         /// </summary>
-        private void FillContentChilds(VideoOS.Platform.Item item, IGalaxyModel galaxy)
+        private void FillContentChilds(VideoOS.Platform.Item item, IGalaxyModel model)
         {
-            List<string> allGroups = galaxy.GetGroups();
-            List<string> allZones = galaxy.GetZones();
-            List<string> allOutputs = galaxy.GetOutputs();
+            List<string> allGroups = model.GetGroups();
+            List<string> allZones = model.GetZones();
+            List<string> allOutputs = model.GetOutputs();
 
 
             List<VideoOS.Platform.Item> allChilds = item.GetChildren();
-            List<string> evGroupsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorGroupKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
-            List<string> evZonesIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorZoneKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
-            List<string> evOutputsIDEnableds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorOutputKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
+            List<string> enabledGroupIds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorGroupKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
+            List<string> enabledZoneIds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorZoneKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
+            List<string> enabledOutputIds = allChilds.Where(i => (i.FQID.Kind == GalaxyMonitorDefinition.GalaxyMonitorOutputKind && i.Enabled)).Select(i => i.GetProperty(GalaxyItemPropertiesKeys.GroupZoneOutputId)).ToList();
 
 
 
@@ -190,7 +189,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             foreach (string gName in allGroups)
             {
                 // Check if it was cheked
-                bool check = evGroupsIDEnableds.Contains(gName);
+                bool check = enabledGroupIds.Contains(gName);
                 checkedListBoxGroups.Items.Add(gName, check);
             }
 
@@ -199,7 +198,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             foreach (string zName in allZones)
             {
                 // Check if it was cheked
-                bool check = evZonesIDEnableds.Contains(zName);
+                bool check = enabledZoneIds.Contains(zName);
                 checkedListBoxZones.Items.Add(zName, check);
             }
 
@@ -208,7 +207,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             foreach (string oName in allOutputs)
             {
                 // Check if it was cheked
-                bool check = evOutputsIDEnableds.Contains(oName);
+                bool check = enabledOutputIds.Contains(oName);
                 checkedListBoxOutputs.Items.Add(oName, check);
             }
 
@@ -252,13 +251,13 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
                 throw new NotSupportedException();
             }
 
-            IGalaxyModel selectedMOdel = (IGalaxyModel)cboModels.SelectedItem;
-            if (selectedMOdel == null)
+            IGalaxyModel selectedModel = (IGalaxyModel)cboModels.SelectedItem;
+            if (selectedModel == null)
             {
                 throw new ApplicationException("Can't obtain galaxy model");
             }
-            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()] = selectedMOdel.ModelCode.ToString();
-            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelDescription.ToString()] = selectedMOdel.Description;
+            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelCode.ToString()] = selectedModel.ModelCode.ToString();
+            item.Properties[GalaxyItemPropertiesKeys.GalaxyModelDescription.ToString()] = selectedModel.Description;
 
             // The three out sequences are lazy views over the live CheckedItems collections. They
             // are read when enumerated, not now, so callers must enumerate them before
@@ -398,7 +397,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
             string progress = $"{args.ProgressPercentage.ToString("00")}% - {state.Message}";
             txtSaveProgress.AppendText(progress + Environment.NewLine);
             // form stays null until ShowSaveProgressStart has run.
-            if (form != null) form.Updateprogress(state);
+            if (form != null) form.UpdateProgress(state);
         }
         internal void ShowSaveProgressEnd(RunWorkerCompletedEventArgs args)
         {

@@ -21,7 +21,7 @@ namespace GalaxyMonitor.Admin.ItemsUserControls
 	        this.saver = saver;
         }
 
-	    internal void Updateprogress(GalaxyMonitorItemSaverState state)
+	    internal void UpdateProgress(GalaxyMonitorItemSaverState state)
 	    {
 		    // Two-digit padding, so 5 prints as "05" and 100 as "100".
 		    txtSaveProgress.AppendText(state.Percentage.ToString("00")+"% - "+state.Message + Environment.NewLine);
