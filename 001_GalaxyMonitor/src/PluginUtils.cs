@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using TORDABEX.Galaxy.Common;
+using TORDABEX.Galaxy.Common.Definitions;
 using TORDABEX.SIA;
 using System;
 using VideoOS.Platform;
@@ -62,7 +63,7 @@ namespace GalaxyMonitor
             {
                 // Read access is checked first for every command. A user without it is refused
                 // with GENERIC_READ named, before any command-specific right is looked at.
-                securityActionName = "GENERIC_READ";
+                securityActionName = GalaxyMonitorCommonDefinitions.SecurityActions.GENERIC_READ;
                 // A null SID checks the user currently logged in; any other value checks the user
                 // with that SID.
                 if (userSID == null)
@@ -154,7 +155,7 @@ namespace GalaxyMonitor
             string securityActionName = "<unknown>";
             try
             {
-                securityActionName = "GENERIC_READ";
+                securityActionName = GalaxyMonitorCommonDefinitions.SecurityActions.GENERIC_READ;
                 if (userSID == null)
                 {
                     SecurityAccess.CheckPermission(zoneItem, securityActionName);
@@ -169,7 +170,7 @@ namespace GalaxyMonitor
                     case SIACommands.ZoneCommands.Unomit:
                         {
                             // Omit and Unomit share one zone right.
-                            securityActionName = "GALAXY_ZONE_USE";
+                            securityActionName = GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_ZONE_WRITE;
                             if (userSID == null)
                             {
                                 SecurityAccess.CheckPermission(zoneItem, securityActionName);
@@ -205,7 +206,7 @@ namespace GalaxyMonitor
             string securityActionName = "<unknown>";
             try
             {
-                securityActionName = "GENERIC_READ";
+                securityActionName = GalaxyMonitorCommonDefinitions.SecurityActions.GENERIC_READ;
                 if (userSID == null)
                 {
                     SecurityAccess.CheckPermission(outputItem, securityActionName);
@@ -220,7 +221,7 @@ namespace GalaxyMonitor
                     case SIACommands.OuputCommands.Off:
                         {
                             // On and Off share one output right.
-                            securityActionName = "GALAXY_OUTPUT_USE";
+                            securityActionName = GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_OUTPUT_WRITE;
                             if (userSID == null)
                             {
                                 SecurityAccess.CheckPermission(outputItem, securityActionName);

@@ -211,7 +211,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                 {
                     var command = (GroupCommands)Enum.Parse(typeof(GroupCommands), groupCommand);
                     string errorMessage;
-                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(triggeredItem, false, sender.ObjectIdString, command, "GALAXY_GROUP_SET", "GALAXY_GROUP_UNSET", out errorMessage))
+                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(triggeredItem, false, sender.ObjectIdString, command, GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_GROUP_SET, GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_GROUP_UNSET, out errorMessage))
                     {
                         CommandState commandState;
                         GalaxiesManager.Instance.SendCommandToGroup(galaxyId, command, out  commandState, groupId);

@@ -432,7 +432,7 @@ namespace GalaxyMonitor.Admin.ItemsManagement
                     string accessMessage;
                     // The sender's ObjectIdString is passed as the user SID. Set-type commands
                     // need GALAXY_SET and unset-type commands need GALAXY_UNSET.
-                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(galaxyItem, true, sender.ObjectIdString, GalaxyCommand, "GALAXY_SET", "GALAXY_UNSET", out accessMessage))
+                    if (PluginUtils.ValidatePermissions_ForPanelOrGroup(galaxyItem, true, sender.ObjectIdString, GalaxyCommand, GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_SET, GalaxyMonitorCommonDefinitions.SecurityActions.GALAXY_UNSET, out accessMessage))
                     {
                         CommandState responseState;
                         // The response state is not used, so the outcome of the command is not
