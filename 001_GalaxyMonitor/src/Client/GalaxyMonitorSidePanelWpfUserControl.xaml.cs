@@ -1,4 +1,5 @@
 using TORDABEX.Galaxy.Common;
+using TORDABEX.Galaxy.Common.Definitions;
 using System.Windows;
 using VideoOS.Platform;
 using VideoOS.Platform.Client;
@@ -31,8 +32,7 @@ namespace GalaxyMonitor.Client
         {
             if (_receiverAccessDeniedMessage == null)
             {
-                var msgInit = "GalaxyMonitorSidePanelWpfUserControl - Init started";
-                Logger.LogInfo(LogSources.MilestonePlugin_Client, msgInit);
+                Logger.LogInfo(LogSources.MilestonePlugin_Client, "GalaxyMonitorSidePanelWpfUserControl - Init started");
 
                 // Message tracing is switched on only while the receiver is being registered and
                 // switched off afterwards.
@@ -50,21 +50,20 @@ namespace GalaxyMonitor.Client
                 {
                     _receiverAccessDeniedMessage = EnvironmentManager.Instance.RegisterReceiver(
                         AccessDenied_MessageReceiver,
-                        new MessageIdFilter("AccessDeniedMessageId")
+                        new MessageIdFilter(GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied)
                         );
                 }
                 else
                 {
                     _receiverAccessDeniedMessage = _messageCommunication.RegisterCommunicationFilter(
                         AccessDenied_MessageReceiver,
-                        new CommunicationIdFilter("AccessDeniedMessageId")
+                        new CommunicationIdFilter(GalaxyMonitorCommonDefinitions.MessagesIds.AccessDenied)
                     );
                 }
 
                 EnvironmentManager.Instance.TraceMessageCommunication = false;
 
-                var msgFinal = "GalaxyMonitorSidePanelWpfUserControl - Init finished";
-                Logger.LogInfo(LogSources.MilestonePlugin_Client, msgFinal);
+                Logger.LogInfo(LogSources.MilestonePlugin_Client, "GalaxyMonitorSidePanelWpfUserControl - Init finished");
             }
         }
 
