@@ -29,7 +29,7 @@ namespace GalaxyMonitor.Client
         {
             // With no configured items the combo box stays empty and no selection is made.
             if (_viewItemManager.ConfigItems != null)
-                FillContent(_viewItemManager.ConfigItems, _viewItemManager.SomeId);
+                FillContent(_viewItemManager.ConfigItems, _viewItemManager.SelectedPanelId);
         }
 
         public override void Close()
@@ -56,7 +56,7 @@ namespace GalaxyMonitor.Client
 
         private void comboBoxID_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _viewItemManager.SomeId = ((ComboBoxNode)comboBoxID.SelectedItem).Item.FQID.ObjectId;
+            _viewItemManager.SelectedPanelId = ((ComboBoxNode)comboBoxID.SelectedItem).Item.FQID.ObjectId;
         }
     }
 

@@ -11,8 +11,8 @@ namespace GalaxyMonitor.Client
     /// </summary>
     public class GalaxyMonitorViewItemManager : ViewItemManager
     {
-        private Guid _someid;
-        private string _someName;
+        private Guid _selectedPanelId;
+        private string _selectedPanelName;
         private List<Item> _configItems;
 
         /// <summary>
@@ -29,15 +29,15 @@ namespace GalaxyMonitor.Client
         {
             // Returns null when the view item has never been configured, and in that case no
             // selection is restored.
-            string svalue = GetProperty("SelectedGUID");
+            string storedId = GetProperty("SelectedGUID");
 
-            // The list is loaded before the selection is restored, because the SomeId setter looks
+            // The list is loaded before the selection is restored, because the SelectedPanelId setter looks
             // up the item name in it.
             _configItems = Configuration.Instance.GetItemConfigurations(GalaxyMonitorDefinition.GalaxyMonitorPluginId, null, GalaxyMonitorDefinition.GalaxyMonitorKind);
 
             // A malformed stored string makes the Guid constructor throw a FormatException here.
-            if (svalue != null && _configItems != null)
-                SomeId = new Guid(svalue);
+            if (storedId != null && _configItems != null)
+                SelectedPanelId = new Guid(storedId);
         }
 
         /// <summary>
@@ -61,32 +61,32 @@ namespace GalaxyMonitor.Client
         
 
         /// <summary>
-        /// Some demo configuration property.
+        /// The configured panels that the selection is made from.
         /// </summary>
         public List<Item> ConfigItems
         {
             get { return _configItems; }
         }
         
-        public Guid SomeId
+        public Guid SelectedPanelId
         {
-            get { return _someid; }
+            get { return _selectedPanelId; }
             set
             {
                 // Storing the Guid as a string keeps the choice saved with the view.
                 // SaveProperties then persists it on every assignment, including the one made
                 // while properties are loading.
-                _someid = value;
-                SetProperty("SelectedGUID", _someid.ToString());
+                _selectedPanelId = value;
+                SetProperty("SelectedGUID", _selectedPanelId.ToString());
                 if (_configItems != null)
                 {
-                    // When no configuration item matches, SomeName keeps its previous value, so it
+                    // When no configuration item matches, SelectedPanelName keeps its previous value, so it
                     // can show a stale name. If two items share the ObjectId, the last match wins.
                     foreach (Item i in _configItems)
                     {
-                        if (i.FQID.ObjectId == _someid)
+                        if (i.FQID.ObjectId == _selectedPanelId)
                         {
-                            SomeName = i.Name;
+                            SelectedPanelName = i.Name;
                         }
                     }
                 }
@@ -94,10 +94,10 @@ namespace GalaxyMonitor.Client
             }
         }
 
-        public string SomeName
+        public string SelectedPanelName
         {
-            get { return _someName; }
-            set { _someName = value; }
+            get { return _selectedPanelName; }
+            set { _selectedPanelName = value; }
         }
     }
 }

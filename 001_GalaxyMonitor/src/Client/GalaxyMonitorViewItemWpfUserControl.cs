@@ -19,7 +19,7 @@ namespace GalaxyMonitor.Client
 
         public override void Init()
         {
-            _panelName.Text = _viewItemManager.SomeName;
+            _panelName.Text = _viewItemManager.SelectedPanelName;
         }
     }
 }
