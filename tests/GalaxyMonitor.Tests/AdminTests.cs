@@ -1,5 +1,5 @@
-// The Management Client's jobs through the plug-in's own managers and controls: load (job 1),
-// configure a panel (job 2), edit, add and delete items (job 3), the licence gate (job 4).
+// The Management Client's work through the plug-in's own managers and controls: load,
+// configure a panel, edit, add and delete items, the licence gate.
 using System;
 using System.Collections.Generic;
 using System.Linq;

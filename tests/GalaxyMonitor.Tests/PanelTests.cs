@@ -1,6 +1,6 @@
-// The Event Server's jobs against the panel stand-in on 127.0.0.1: map commands (job 5), rights
-// (job 6), panel events (job 7), polled states and a silent panel (job 8), and the answers of
-// GalaxiesManager, RS232 included (job 9).
+// The Event Server's work against the panel stand-in on 127.0.0.1: map commands, rights,
+// panel events, polled states and a silent panel, and the answers of GalaxiesManager, RS232
+// included.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,5 +1,5 @@
-// The rules the jobs rest on: SIA frames (job 12), panel models (job 10), panel settings,
-// event filtering by settings (job 7) and rights (job 6).
+// The rules the plug-in rests on: SIA frames, panel models, panel settings, event filtering by
+// settings and rights.
 using System;
 using System.Collections.Generic;
 using System.IO;
